@@ -1,0 +1,53 @@
+// The example host: plays Unity's part. It registers a builder for every scene the scripts load,
+// loads FirstScene and reads the player's commands from standard input until it ends:
+// click NAME, hold NAME, release, wait SECONDS. After each it runs a few frames and prints the
+// text of every active Text.
+using System;
+using System.Globalization;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static void Main()
+	{
+		Scenes.Register();
+		Application.LoadLevel("FirstScene");
+		Engine.Run(0.1f);
+		Show();
+		string line;
+		while ((line = Console.ReadLine()) != null)
+		{
+			if (line.Trim().Length == 0)
+				continue;
+			string[] words = line.Trim().Split(' ', 2);
+			string arg = words.Length > 1 ? words[1].Trim() : "";
+			Console.WriteLine("> " + line.Trim());
+			try
+			{
+				switch (words[0])
+				{
+				case "click": Engine.Click(arg); break;
+				case "hold": Engine.Press(arg); break;
+				case "release": Engine.Release(); break;
+				case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+				default: Console.WriteLine("commands: click NAME, hold NAME, release, wait SECONDS"); continue;
+				}
+				Engine.Run(0.1f);
+			}
+			catch (Exception e) when (e is ArgumentException || e is FormatException)
+			{
+				Console.WriteLine(e.Message);
+			}
+			Show();
+		}
+	}
+
+	static void Show()
+	{
+		Console.WriteLine("-- " + Application.loadedLevelName + " --");
+		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
+			if (t.enabled && t.text.Length > 0)
+				Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / "));
+	}
+}
