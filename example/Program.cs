@@ -43,11 +43,19 @@ public static class Program
 		}
 	}
 
+	/// <summary>A caption's button shows that it is held by its scale.</summary>
+	static string Scale(Transform button)
+	{
+		if (button == null || Math.Abs(button.localScale.x - 1) < .01f)
+			return "";
+		return " (scale " + button.localScale.x.ToString("0.##", CultureInfo.InvariantCulture) + ")";
+	}
+
 	static void Show()
 	{
 		Console.WriteLine("-- " + Application.loadedLevelName + " --");
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
 			if (t.enabled && t.text.Length > 0)
-				Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / "));
+				Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / ") + Scale(t.transform.parent));
 	}
 }

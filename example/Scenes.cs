@@ -1,7 +1,9 @@
 // The scenes of the game, as the example host and the tests build them in place of Unity's scene
 // files: only the objects, fields and wiring that the scripts and the player use, with blank art.
+// Each scene is built under inactive roots, its fields set, then the roots activated.
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -19,5 +21,136 @@ public static class Scenes
 
 	static void FirstScene()
 	{
+		GameObject music = new GameObject("PlaySound");
+		music.SetActive(false);
+		PlaySound sounds = music.AddComponent<PlaySound>();
+		sounds.bgMusic = Clip("music", 60);
+		sounds.swipeSound = Clip("swipe", .3f);
+		sounds.newRecord = Clip("newRecord", 1);
+		sounds.starSound_1 = Clip("star1", .5f);
+		sounds.starSound_2 = Clip("star2", .5f);
+		sounds.starSound_3 = Clip("star3", .5f);
+		sounds.winSound = Clip("win", 2);
+		sounds.stunt_Flip_sound = Clip("stuntFlip", 1);
+		sounds.alertSound = Clip("alert", .5f);
+		sounds.buttonSound = Clip("click", .2f);
+		sounds.scoreSound = Clip("score", .5f);
+
+		GameObject canvas = Root("FirstScene");
+		ButtonHandler handler = Handler(canvas);
+
+		GameObject menu = Ui("Menu", canvas, 0, 0, 1024, 768);
+		Effects effects = menu.AddComponent<Effects>();
+		effects.play = MenuButton("Play", menu, 0, 50, handler.LoadAreaScene).GetComponent<Image>();
+		effects.help = MenuButton("Help", menu, 0, -70, handler.LoadHelpScene).GetComponent<Image>();
+		effects.upgrade = MenuButton("Upgrade", menu, 0, -190, handler.loadUpgradeScene).GetComponent<Image>();
+
+		GameObject panel = Ui("SoundPanel", canvas, 0, 0, 500, 300, typeof(Image));
+		SoundSetting setting = Button("Sound", canvas, -440, -320, 100, 100, null, typeof(Image), typeof(AkButtonResponder), typeof(SoundSetting)).GetComponent<SoundSetting>();
+		setting.GetComponent<AkButtonResponder>().zoomType = AkButtonListener.ZoomType.zoomIn;
+		setting.GetComponent<Button>().onClick.AddListener(setting.settingSound);
+		setting.play = effects.play;
+		setting.help = effects.help;
+		setting.upgrade = effects.upgrade;
+		setting.soundsGroup = panel.transform;
+		setting.onText = Label("SoundLabel", Button("Toggle", panel, 0, 40, 200, 80, setting.setSound, typeof(Image)), "ON");
+		Button("Back", panel, 0, -80, 200, 80, setting.backToPlay, typeof(Image));
+
+		Ui("MoreApps", canvas, -440, 320, 100, 100, typeof(RawImage), typeof(MoreApps_Invoke));
+		Ui("RateUs", canvas, -320, 320, 100, 100, typeof(RawImage), typeof(RateUs_Invoke));
+		Ui("Share", canvas, -200, 320, 100, 100, typeof(RawImage), typeof(Share_Invoke));
+
+		GameObject removeAds = Button("RemoveAds", canvas, 440, -320, 120, 100, handler.onRemoveAds, typeof(RawImage), typeof(AkButtonResponder));
+		removeAds.GetComponent<RawImage>().texture = Art("removeAds");
+		removeAds.GetComponent<AkButtonResponder>().heldTexture = Art("removeAdsHeld");
+
+		handler.loadingImage = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
+		music.SetActive(true);
+		canvas.SetActive(true);
+	}
+
+	/// <summary>A menu image that zooms out when held, with its caption.</summary>
+	static GameObject MenuButton(string name, GameObject parent, float x, float y, UnityEngine.Events.UnityAction onClick)
+	{
+		GameObject go = Button(name, parent, x, y, 300, 100, onClick, typeof(Image), typeof(AkButtonResponder));
+		Label(name + "Label", go, name);
+		return go;
+	}
+
+	static ButtonHandler Handler(GameObject canvas)
+	{
+		ButtonHandler handler = Ui("ButtonHandler", canvas, 0, 0, 0, 0).AddComponent<ButtonHandler>();
+		handler.buttonSound = Clip("click", .4f);
+		return handler;
+	}
+
+	/// <summary>A screen-sized canvas, inactive until the scene is built.</summary>
+	static GameObject Root(string name)
+	{
+		GameObject go = new GameObject(name, typeof(RectTransform));
+		go.SetActive(false);
+		go.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
+		((RectTransform)go.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+		return go;
+	}
+
+	/// <summary>A UI object at (x, y) from its parent's centre, w by h pixels.</summary>
+	static GameObject Ui(string name, GameObject parent, float x, float y, float w, float h, params Type[] components)
+	{
+		GameObject go = new GameObject(name, typeof(RectTransform));
+		go.transform.SetParent(parent.transform);
+		go.transform.localPosition = new Vector3(x, y, 0);
+		((RectTransform)go.transform).sizeDelta = new Vector2(w, h);
+		foreach (Type t in components)
+			go.AddComponent(t);
+		return go;
+	}
+
+	static GameObject Button(string name, GameObject parent, float x, float y, float w, float h, UnityEngine.Events.UnityAction onClick, params Type[] components)
+	{
+		GameObject go = Ui(name, parent, x, y, w, h, components);
+		Button button = go.AddComponent<Button>();
+		if (onClick != null)
+			button.onClick.AddListener(onClick);
+		return go;
+	}
+
+	static Text Label(string name, GameObject parent, string text)
+	{
+		Text label = Ui(name, parent, 0, 0, 200, 40).AddComponent<Text>();
+		label.text = text;
+		return label;
+	}
+
+	/// <summary>Pointer down calls set(true) and pointer up set(false), as an EventTrigger gives them.</summary>
+	static void Hold(GameObject go, Action<bool> set)
+	{
+		EventTrigger trigger = go.AddComponent<EventTrigger>();
+		foreach (EventTriggerType id in new[] { EventTriggerType.PointerDown, EventTriggerType.PointerUp })
+		{
+			EventTrigger.Entry entry = new EventTrigger.Entry { eventID = id };
+			bool down = id == EventTriggerType.PointerDown;
+			entry.callback.AddListener(e => set(down));
+			trigger.triggers.Add(entry);
+		}
+	}
+
+	static AudioClip Clip(string name, float seconds)
+	{
+		return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false);
+	}
+
+	static Texture2D Art(string name)
+	{
+		Texture2D texture = new Texture2D(1, 1);
+		texture.name = name;
+		return texture;
+	}
+
+	static Sprite Blank(string name)
+	{
+		Sprite sprite = Sprite.Create(new Texture2D(1, 1), new Rect(0, 0, 1, 1), new Vector2(.5f, .5f));
+		sprite.name = name;
+		return sprite;
 	}
 }

@@ -27,6 +27,20 @@ public abstract class SceneTest : IDisposable
 		Console.SetOut(console);
 	}
 
+	/// <summary>Loads the scene as the game does and runs its first frame.</summary>
+	protected static void Load(string scene)
+	{
+		Application.LoadLevel(scene);
+		Engine.Step();
+	}
+
+	protected static GameObject Obj(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		Assert.True(go != null, "no active " + name);
+		return go;
+	}
+
 	/// <summary>What the game printed since the last call.</summary>
 	protected string Said()
 	{
