@@ -17,6 +17,14 @@ public static class Scenes
 			return;
 		registered = true;
 		Engine.Register("FirstScene", FirstScene);
+		Engine.Register("HelpScene", HelpScene);
+		Engine.Register("AreaScene", () => Root("AreaScene").SetActive(true));
+		Engine.Register("BikeSelection", () => Root("BikeSelection").SetActive(true));
+		for (int level = 1; level <= 30; level++)
+		{
+			string name = "level" + level;
+			Engine.Register(name, () => Root(name).SetActive(true));
+		}
 	}
 
 	static void FirstScene()
@@ -66,6 +74,15 @@ public static class Scenes
 
 		handler.loadingImage = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
 		music.SetActive(true);
+		canvas.SetActive(true);
+	}
+
+	static void HelpScene()
+	{
+		GameObject canvas = Root("HelpScene");
+		ButtonHandler handler = Handler(canvas);
+		Label("HelpLabel", Button("Back", canvas, -440, 320, 100, 100, handler.LoadFirstScene, typeof(Image)), "Back");
+		handler.loadingImage = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
 		canvas.SetActive(true);
 	}
 

@@ -19,6 +19,13 @@ public abstract class SceneTest : IDisposable
 		Scenes.Register();
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
+		SoundSetting.isSoundOn = true;
+		ScrollLevel.selectedLevel = 1;
+		ScrollLevel.isComingFromAreaScene = false;
+		ScrollLevel.isSetScrollable = true;
+		BikeSelection.selectedItem = 0;
+		BikeController.crashed = false;
+		JCBridge.inAppRequest = JCBridge.inAppResponse = JCBridge.isAdsRemovedVal = 0;
 		Console.SetOut(output);
 	}
 

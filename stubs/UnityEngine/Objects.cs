@@ -118,6 +118,15 @@ namespace UnityEngine
 			return default(T);
 		}
 
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			foreach (Component c in components)
+				if (c is T)
+					found.Add((T)(object)c);
+			return found.ToArray();
+		}
+
 		public Component GetComponent(Type type)
 		{
 			foreach (Component c in components)
