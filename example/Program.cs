@@ -51,11 +51,16 @@ public static class Program
 		return " (scale " + button.localScale.x.ToString("0.##", CultureInfo.InvariantCulture) + ")";
 	}
 
+	static bool OnScreen(Vector3 p)
+	{
+		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+	}
+
 	static void Show()
 	{
 		Console.WriteLine("-- " + Application.loadedLevelName + " --");
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
-			if (t.enabled && t.text.Length > 0)
+			if (t.enabled && t.text.Length > 0 && OnScreen(t.transform.position))
 				Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / ") + Scale(t.transform.parent));
 	}
 }

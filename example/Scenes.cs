@@ -18,7 +18,7 @@ public static class Scenes
 		registered = true;
 		Engine.Register("FirstScene", FirstScene);
 		Engine.Register("HelpScene", HelpScene);
-		Engine.Register("AreaScene", () => Root("AreaScene").SetActive(true));
+		Engine.Register("AreaScene", AreaScene);
 		Engine.Register("BikeSelection", () => Root("BikeSelection").SetActive(true));
 		for (int level = 1; level <= 30; level++)
 		{
@@ -83,6 +83,38 @@ public static class Scenes
 		ButtonHandler handler = Handler(canvas);
 		Label("HelpLabel", Button("Back", canvas, -440, 320, 100, 100, handler.LoadFirstScene, typeof(Image)), "Back");
 		handler.loadingImage = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
+		canvas.SetActive(true);
+	}
+
+	/// <summary>The level picker: a strip of three 1024-wide pages of ten levels each.</summary>
+	static void AreaScene()
+	{
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		GameObject canvas = Root("AreaScene");
+		ButtonHandler handler = Handler(canvas);
+		GameObject strip = Ui("Levels", canvas, 0, 0, 3072, 768);
+		ScrollLevel scroll = strip.AddComponent<ScrollLevel>();
+		scroll.stars = true;
+		scroll.mobile = false;
+		scroll.levelImgTexture = new[] { Blank("locked"), Blank("stars0"), Blank("stars1"), Blank("stars2"), Blank("stars3") };
+		scroll.levelsImage = new Image[30];
+		for (int i = 0; i < 30; i++)
+		{
+			int level = i + 1;
+			scroll.levelsImage[i] = Button("Level" + level, strip, i / 10 * 1024 - 320 + i % 5 * 160, i % 10 < 5 ? 80 : -100, 120, 120, () => scroll.setLevel(level), typeof(Image)).GetComponent<Image>();
+		}
+		GameObject number = new GameObject("LevelNumber", typeof(RectTransform), typeof(Text));
+		number.transform.SetParent(prefabs.transform);
+		scroll.textLeveNum = number.transform;
+		scroll.leftButton = Button("Left", canvas, -470, 0, 80, 120, scroll.leftButtonPressed, typeof(Image)).GetComponent<Image>();
+		scroll.rightButton = Button("Right", canvas, 470, 0, 80, 120, scroll.rightButtonPressed, typeof(Image)).GetComponent<Image>();
+		Label("BackLabel", Button("Back", canvas, -440, 320, 100, 100, handler.LoadFirstScene, typeof(Image)), "Back");
+		GameObject alert = Ui("LevelLocked", canvas, 0, 0, 600, 300, typeof(RawImage));
+		Label("LockedLabel", alert, "Level Locked");
+		Label("CancelLabel", Button("Cancel", alert, 0, -100, 200, 80, scroll.canceLevelLockedAlert, typeof(Image)), "OK");
+		scroll.alertLevelLocked = alert.GetComponent<RawImage>();
+		scroll.loadingImage = handler.loadingImage = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
 		canvas.SetActive(true);
 	}
 
