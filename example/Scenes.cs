@@ -19,7 +19,7 @@ public static class Scenes
 		Engine.Register("FirstScene", FirstScene);
 		Engine.Register("HelpScene", HelpScene);
 		Engine.Register("AreaScene", AreaScene);
-		Engine.Register("BikeSelection", () => Root("BikeSelection").SetActive(true));
+		Engine.Register("BikeSelection", BikeSelectionScene);
 		for (int level = 1; level <= 30; level++)
 		{
 			string name = "level" + level;
@@ -72,6 +72,7 @@ public static class Scenes
 		removeAds.GetComponent<RawImage>().texture = Art("removeAds");
 		removeAds.GetComponent<AkButtonResponder>().heldTexture = Art("removeAdsHeld");
 
+		Button("Restore", canvas, 300, -320, 120, 100, Store(canvas).onRestorePurchses, typeof(RawImage));
 		handler.loadingImage = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
 		music.SetActive(true);
 		canvas.SetActive(true);
@@ -116,6 +117,59 @@ public static class Scenes
 		scroll.alertLevelLocked = alert.GetComponent<RawImage>();
 		scroll.loadingImage = handler.loadingImage = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
 		canvas.SetActive(true);
+	}
+
+	/// <summary>The bike picker: six models on a stand, arrows, the buy and select buttons and the coin alert.</summary>
+	static void BikeSelectionScene()
+	{
+		GameObject stand = new GameObject("Stand");
+		stand.SetActive(false);
+		GameObject canvas = Root("BikeSelection");
+		Handler(canvas);
+		BikeSelection picker = Ui("BikePicker", canvas, 0, 0, 0, 0).AddComponent<BikeSelection>();
+		picker.bikeModels = new Transform[6];
+		for (int i = 0; i < 6; i++)
+		{
+			GameObject model = new GameObject("Bike" + (i + 1));
+			model.transform.SetParent(stand.transform);
+			picker.bikeModels[i] = model.transform;
+		}
+		picker.leftButton = Button("Left", canvas, -440, 0, 80, 120, picker.leftButtonClicked, typeof(RawImage)).GetComponent<RawImage>();
+		picker.rightButton = Button("Right", canvas, 440, 0, 80, 120, picker.rightButtonClicked, typeof(RawImage)).GetComponent<RawImage>();
+		picker.selectBike = Button("Select", canvas, 0, -300, 200, 80, picker.onSelectedBike, typeof(Image)).transform;
+		Label("SelectLabel", picker.selectBike.gameObject, "Select");
+		picker.buyBikeWithCoins = Button("BuyWithCoins", canvas, 0, -300, 200, 80, picker.onSelectedBike, typeof(Image)).transform;
+		Label("PriceLabel", picker.buyBikeWithCoins.gameObject, "");
+		picker.buyBike = Button("Buy", canvas, 0, -300, 200, 80, picker.onSelectedBike, typeof(Image)).transform;
+		Label("BuyLabel", picker.buyBike.gameObject, "Buy");
+		picker.txt_totalCoins = Label("TotalCoins", Ui("Coins", canvas, 300, 320, 200, 60, typeof(Image)), "");
+		picker.touchTiltButton = Button("TouchTilt", canvas, 440, 320, 160, 60, () => picker.ButtonClickTouchTilt(true), typeof(Image)).transform;
+		Label("ControlLabel", picker.touchTiltButton.gameObject, "");
+		Label("BackLabel", Button("Back", canvas, -440, 320, 100, 100, picker.onBack, typeof(Image)), "Back");
+		GameObject alert = Ui("CoinAlert", canvas, 0, 0, 600, 300, typeof(RawImage));
+		GameObject texts = Ui("AlertTexts", alert, 0, 0, 600, 300);
+		Label("AlertTitle", texts, "").transform.localPosition = new Vector3(0, 80, 0);
+		Label("AlertMessage", texts, "");
+		Label("CloseLabel", Button("Close", alert, 0, -100, 200, 80, () => picker.DisableCoinAlert(false), typeof(Image)), "OK");
+		picker.notEnoughCoinsAlert = alert.transform;
+		Store(canvas);
+		picker.loading = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
+		stand.SetActive(true);
+		canvas.SetActive(true);
+	}
+
+	/// <summary>The store's side of a scene: InAppHandler with its alerts, and LocalPaymentManager.</summary>
+	static InAppHandler Store(GameObject canvas)
+	{
+		GameObject store = Ui("Store", canvas, 0, 0, 0, 0);
+		store.AddComponent<LocalPaymentManager>();
+		InAppHandler inApp = store.AddComponent<InAppHandler>();
+		GameObject purchased = Ui("Purchased", canvas, 0, 0, 600, 300, typeof(RawImage));
+		Label("PurchasedLabel", purchased, "Purchase Successful");
+		Label("PurchasedOkLabel", Button("PurchasedOk", purchased, 0, -100, 200, 80, inApp.setDeactiveAllAlerts, typeof(Image)), "OK");
+		inApp.alert_PurchasedSucessful = purchased.GetComponent<RawImage>();
+		inApp.loading = Ui("StoreLoading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
+		return inApp;
 	}
 
 	/// <summary>A menu image that zooms out when held, with its caption.</summary>

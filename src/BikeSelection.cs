@@ -56,14 +56,6 @@ public class BikeSelection : MonoBehaviour
 		rightXPos=15f;
 		actualPosition =bikeModels[0].localPosition;
 
-		for (int i = 1; i <=bikeModels.Length; i++) {
-			// These loops mark every vehicle and levels 1 to 30 unlocked on every Start. Keys are
-			// 1-based: vehicle index i is stored as BikeStatus_(i+1).
-			PlayerPrefs.SetInt("BikeStatus_"+i,1);
-		}
-		for (int i = 1; i <=30; i++) {
-			PlayerPrefs.SetInt("level"+i,1);
-		}
 		// First run only: relocks all vehicles except the first, then sets flagNew so this never
 		// repeats.
 		if(PlayerPrefs.GetInt("flagNew")==0)

@@ -35,6 +35,10 @@ public class InAppHandler : MonoBehaviour {
 				JCBridge.isAdsRemovedVal = 1;
 			}
 
+			// A positive response is a paid purchase.
+			if(JCBridge.inAppResponse > 0)
+				showPurchasedSucessfully();
+
 			// Cleared so each response is applied only once.
 			JCBridge.inAppResponse = 0;
 		}

@@ -17,6 +17,8 @@ public abstract class SceneTest : IDisposable
 	protected SceneTest()
 	{
 		Scenes.Register();
+		if (PlaySound.instance == null)
+			Load("FirstScene");
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
 		SoundSetting.isSoundOn = true;
