@@ -62,5 +62,8 @@ public static class Program
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
 			if (t.enabled && t.text.Length > 0 && OnScreen(t.transform.position))
 				Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / ") + Scale(t.transform.parent));
+		GameObject camera = GameObject.Find("Camera");
+		if (camera != null)
+			Console.WriteLine("  (camera roll " + (2 * Math.Asin(camera.transform.rotation.z) * 180 / Math.PI).ToString("0", CultureInfo.InvariantCulture) + " degrees)");
 	}
 }

@@ -23,7 +23,7 @@ public static class Scenes
 		for (int level = 1; level <= 30; level++)
 		{
 			string name = "level" + level;
-			Engine.Register(name, () => Root(name).SetActive(true));
+			Engine.Register(name, () => Level(name));
 		}
 	}
 
@@ -156,6 +156,182 @@ public static class Scenes
 		picker.loading = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
 		stand.SetActive(true);
 		canvas.SetActive(true);
+	}
+
+	/// <summary>A level: the bike, camera and sounds, and the HUD, help screen, menus, doors and loading screen.</summary>
+	static void Level(string name)
+	{
+		GameObject prefabs = new GameObject("Prefabs");
+		prefabs.SetActive(false);
+		GameObject world = new GameObject("World");
+		world.SetActive(false);
+		GameManager game = world.AddComponent<GameManager>();
+		game.oldBike = new GameObject("PlacedBike");
+		game.oldBike.transform.SetParent(world.transform);
+		game.oldBike.transform.position = new Vector3(10, 2, 0);
+		game.Bike = new GameObject[6];
+		for (int i = 0; i < 6; i++)
+		{
+			GameObject bike = new GameObject("Bike" + (i + 1));
+			bike.transform.SetParent(prefabs.transform);
+			BikeController controller = bike.AddComponent<BikeController>();
+			foreach (string part in new[] { "Body", "Ragdoll", "Rider" })
+				new GameObject(part).transform.SetParent(bike.transform);
+			controller.characterRagdoll = bike.transform.GetChild(1).gameObject;
+			game.Bike[i] = bike;
+		}
+		GameObject camera = new GameObject("Camera");
+		camera.transform.SetParent(world.transform);
+		camera.AddComponent<BikePos>();
+		camera.AddComponent<CameraRotation>();
+		GameObject sounds = new GameObject("Sounds");
+		sounds.transform.SetParent(world.transform);
+		SoundManger manager = sounds.AddComponent<SoundManger>();
+		manager.engineSound = Source(sounds, "engine");
+		manager.engineSound.loop = true;
+		manager.crackSound = Source(sounds, "crack");
+		manager.crowdSound = Source(sounds, "crowd");
+		manager.hitSound = Source(sounds, "hit");
+		manager.coinSound = Source(sounds, "coin");
+		manager.starsSound = Source(sounds, "stars");
+		manager.checkPointSound = Source(sounds, "checkPoint");
+		manager.tireLandSound = Source(sounds, "tireLand");
+
+		GameObject canvas = Root(name);
+		GamePlayUIManager ui = canvas.AddComponent<GamePlayUIManager>();
+		ButtonHandler handler = Handler(canvas);
+		ui.MIN_SCORE_PER_LEVEL = new int[30];
+		ui.COINS_PER_LEVEL = new int[30];
+		ui.BEATTIME_PER_LEVEL = new float[30];
+		for (int i = 0; i < 30; i++)
+		{
+			ui.MIN_SCORE_PER_LEVEL[i] = 1000 + 250 * i;
+			ui.COINS_PER_LEVEL[i] = 20 + 5 * i;
+			ui.BEATTIME_PER_LEVEL[i] = 60 + 10 * i;
+		}
+
+		GameObject hud = Ui("HUD", canvas, 0, 0, 1024, 768);
+		ui.gameplayInterface = hud.transform;
+		ui.scoreText = Label("Score", hud, "");
+		ui.scoreText.transform.localPosition = new Vector3(-300, 340, 0);
+		ui.levelText = Label("Level", hud, "");
+		ui.levelText.transform.localPosition = new Vector3(0, 340, 0);
+		ui.coinText = Label("Coins", hud, "");
+		ui.coinText.transform.localPosition = new Vector3(300, 340, 0);
+		Button("Pause", hud, 470, 340, 80, 80, handler.PauseTheGame, typeof(Image));
+		Hold(Ui("Brake", hud, 280, -300, 140, 140, typeof(Image)), ui.setBrake);
+		Hold(Ui("Accelerate", hud, 440, -300, 140, 140, typeof(Image)), ui.setAccelerate);
+		GameObject steering = Ui("SteeringButtons", hud, 0, 0, 1024, 768);
+		ui.buttons = steering.transform;
+		Hold(Ui("Left", steering, -440, -300, 140, 140, typeof(Image)), ui.SetLeft);
+		Hold(Ui("Right", steering, -280, -300, 140, 140, typeof(Image)), ui.SetRight);
+
+		ui.helpScreen = Button("HelpScreen", canvas, 0, 0, 1024, 768, ui.setDeactiveHelpScreen, typeof(Image)).GetComponent<Image>();
+		ui.helpScreenTextures = new[] { Blank("helpTouch"), Blank("helpTilt") };
+		Label("HelpScreenLabel", ui.helpScreen.gameObject, "How to ride: tap to start");
+		ui.loadingBg = Ui("LoadingBg", canvas, 0, 0, 1024, 768, typeof(Image)).transform;
+		ui.loadingBg.gameObject.SetActive(false);
+		ui.blackBg = Ui("BlackBg", canvas, 0, 0, 1024, 768, typeof(Image)).transform;
+
+		GameObject pause = Ui("PauseMenu", canvas, 0, 0, 500, 400, typeof(Image));
+		ui.pauseMenu = pause.transform;
+		ui.resumeText = Label("ResumeText", pause, "Paused");
+		ui.resumeText.transform.localPosition = new Vector3(0, 150, 0);
+		Label("ResumeLabel", Button("Resume", pause, 0, 60, 200, 80, handler.ResumeTheGame, typeof(Image)), "Resume");
+		Label("RestartLabel", Button("Restart", pause, 0, -40, 200, 80, handler.RestartGameNormal, typeof(Image)), "Restart");
+		Label("HomeLabel", Button("Home", pause, 0, -140, 200, 80, handler.LoadFirstScene, typeof(Image)), "Home");
+
+		ui.gameWinMenu = WinMenu(canvas, handler).transform;
+		GameObject lose = Ui("LoseMenu", canvas, 0, 0, 500, 400, typeof(Image));
+		ui.gameLooseMenu = lose.transform;
+		Label("LoseLabel", lose, "Crashed !").transform.localPosition = new Vector3(0, 150, 0);
+		Label("CheckpointLabel", Button("Checkpoint", lose, 0, 60, 200, 80, ui.restartFromCheckPoint, typeof(Image)), "Checkpoint");
+		Label("RestartLabel", Button("Restart", lose, 0, -40, 200, 80, handler.RestartGameNormal, typeof(Image)), "Restart");
+		Label("HomeLabel", Button("Home", lose, 0, -140, 200, 80, handler.LoadFirstScene, typeof(Image)), "Home");
+
+		ui.leftFrame = Ui("LeftFrame", canvas, -256, 0, 512, 768, typeof(Image)).transform;
+		ui.rightFrame = Ui("RightFrame", canvas, 256, 0, 512, 768, typeof(Image)).transform;
+		GameObject flipPrefab = new GameObject("FlipTextPrefab", typeof(RectTransform));
+		flipPrefab.transform.SetParent(prefabs.transform);
+		Label("FlipLabel", flipPrefab, "").gameObject.SetActive(false);
+		Ui("FlipText", canvas, 0, 0, 0, 0).AddComponent<FlipText>().flipTextPrefab = flipPrefab.transform;
+		handler.loadingImage = Ui("Loading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
+		handler.nextLevelLoadingImage = Ui("NextLevelLoading", canvas, 0, 0, 1024, 768, typeof(RawImage)).GetComponent<RawImage>();
+
+		GameObject loading = Ui("LoadingScreen", canvas, 0, 0, 1024, 768, typeof(Image));
+		GameObject bar = Ui("LoadingBar", Ui("LoadingBarBg", loading, 0, -200, 500, 30, typeof(Image)), 0, 0, 0, 30, typeof(Image));
+		LoadingBar loadingBar = bar.AddComponent<LoadingBar>();
+		loadingBar.loadingText = Label("LoadingText", loading, "");
+		loadingBar.durationText = Label("LoadingPercent", loading, "");
+		loadingBar.durationText.transform.localPosition = new Vector3(0, -250, 0);
+
+		world.SetActive(true);
+		canvas.SetActive(true);
+	}
+
+	/// <summary>The win menu with GameOver: targets, stars, records and the running totals.</summary>
+	static GameObject WinMenu(GameObject canvas, ButtonHandler handler)
+	{
+		GameObject win = Ui("WinMenu", canvas, 0, 0, 800, 600, typeof(Image));
+		GameOver over = win.AddComponent<GameOver>();
+		over.headingLabel = Label("Heading", win, "");
+		over.headingLabel.transform.localPosition = new Vector3(0, 260, 0);
+		over.descriptionLabel = Label("Description", win, "");
+		over.descriptionLabel.transform.localPosition = new Vector3(0, 220, 0);
+		over.totalCoins = Label("TotalCoins", win, "");
+		over.totalCoins.transform.localPosition = new Vector3(300, 260, 0);
+		over.emptyStarsArray = new RawImage[3];
+		over.filledStarsArray = new RawImage[3];
+		for (int i = 0; i < 3; i++)
+		{
+			over.emptyStarsArray[i] = Ui("EmptyStar" + (i + 1), win, -120 + 120 * i, 140, 100, 100, typeof(RawImage)).GetComponent<RawImage>();
+			over.filledStarsArray[i] = Ui("Star" + (i + 1), win, -120 + 120 * i, 140, 100, 100, typeof(RawImage)).GetComponent<RawImage>();
+		}
+		string[] targets = { "TargetScore", "TargetCoins", "TargetTime", "BestScore", "BestCoins", "BestTime" };
+		Text[] texts = new Text[6];
+		for (int i = 0; i < 6; i++)
+		{
+			texts[i] = Label(targets[i], win, "");
+			texts[i].transform.localPosition = new Vector3(-250 + 250 * (i % 3), i < 3 ? 40 : -60, 0);
+		}
+		over.txt_StuntScore = texts[0];
+		over.txt_CoinsCollected = texts[1];
+		over.txt_BeatTime = texts[2];
+		over.txt_BestStuntScore = texts[3];
+		over.txt_BestCoinsCollected = texts[4];
+		over.txt_BestBeatTime = texts[5];
+		over.newRecordScore = Record("NewScoreRecord", win, -250);
+		over.newRecordCoins = Record("NewCoinsRecord", win, 0);
+		over.newRecordTime = Record("NewTimeRecord", win, 250);
+		over.bestTimeBadge = Ui("BestTimeBadge", win, 250, -60, 60, 60, typeof(Image)).transform;
+		over.tickSound = Clip("tick", .1f);
+		over.hitSound = Clip("hit", .3f);
+		over.buttonsArray = new[]
+		{
+			Button("Home", win, -200, -250, 160, 80, handler.LoadFirstScene, typeof(Image)).GetComponent<Image>(),
+			Button("Restart", win, 0, -250, 160, 80, handler.RestartGameNormal, typeof(Image)).GetComponent<Image>(),
+			Button("Next", win, 200, -250, 160, 80, handler.loadNextLevel, typeof(Image)).GetComponent<Image>()
+		};
+		foreach (Image button in over.buttonsArray)
+			Label(button.name + "Label", button.gameObject, button.name);
+		return win;
+	}
+
+	/// <summary>A new-record pop-up: an image whose first child is its Text.</summary>
+	static Image Record(string name, GameObject parent, float x)
+	{
+		GameObject record = Ui(name, parent, x, -160, 200, 80, typeof(Image));
+		Label(name + "Label", record, "");
+		return record.GetComponent<Image>();
+	}
+
+	static AudioSource Source(GameObject parent, string clip)
+	{
+		GameObject go = new GameObject(clip + "Sound");
+		go.transform.SetParent(parent.transform);
+		AudioSource source = go.AddComponent<AudioSource>();
+		source.clip = Clip(clip, 1);
+		return source;
 	}
 
 	/// <summary>The store's side of a scene: InAppHandler with its alerts, and LocalPaymentManager.</summary>

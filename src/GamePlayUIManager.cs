@@ -200,6 +200,9 @@ public class GamePlayUIManager : MonoBehaviour
 	{
 		setLabels ();
 
+		if(isGameStart)
+			timeTaken += Time.deltaTime;
+
 				
 		if(BikeSelection.accelButtons)
 		{

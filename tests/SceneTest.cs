@@ -13,6 +13,7 @@ public abstract class SceneTest : IDisposable
 {
 	readonly TextWriter console = Console.Out;
 	readonly StringWriter output = new StringWriter();
+	string said = "";
 
 	protected SceneTest()
 	{
@@ -31,9 +32,11 @@ public abstract class SceneTest : IDisposable
 		Console.SetOut(output);
 	}
 
+	/// <summary>A script's exception is printed, as Unity logs it; any fails the test.</summary>
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		Assert.DoesNotContain("Exception: ", said + output.ToString());
 	}
 
 	/// <summary>Loads the scene as the game does and runs its first frame.</summary>
@@ -54,6 +57,7 @@ public abstract class SceneTest : IDisposable
 	protected string Said()
 	{
 		string s = output.ToString();
+		said += s;
 		output.GetStringBuilder().Clear();
 		return s;
 	}

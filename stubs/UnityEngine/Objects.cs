@@ -18,6 +18,7 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			GameObject clone = Engine.Clone(source, null, map);
+			clone.name = source.name + "(Clone)";
 			clone.transform.localPosition = position;
 			clone.transform.rotation = rotation;
 			clone.SetActive(source.activeSelf);
