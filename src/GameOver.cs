@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
 /// <summary>
-/// End-of-level screen. It shows the level targets and awards stars from saved bests, saves new
-/// bests and shows new records. It then switches between current and best results.
+/// End-of-level screen. It shows the level targets, saves new bests and shows new records, and
+/// awards stars from the bests. It then switches between current and best results.
 /// </summary>
 public class GameOver : MonoBehaviour 
 {
@@ -99,27 +99,6 @@ public class GameOver : MonoBehaviour
 			txt_BeatTime.text = "Beat Time \n"+"0"+min+":" +string.Format("{0:F3}", sec);
 		}
 
-		/******Evaluate Stars******/
-		int stars =0;
-
-		// Stars come from saved bests read before this run is saved, so a star earned only by this
-		// run shows on a later visit.
-		if(PlayerPrefs.GetInt("BestStuntScore_"+ScrollLevel.selectedLevel) >= GamePlayUIManager.instance.MIN_SCORE_PER_LEVEL[ScrollLevel.selectedLevel-1]){
-			star_1=true;
-			stars++;
-		}
-		if(PlayerPrefs.GetInt("BestCoinsCollected_"+ScrollLevel.selectedLevel) >= GamePlayUIManager.instance.COINS_PER_LEVEL[ScrollLevel.selectedLevel-1]-10){
-			star_2=true;
-			stars++;
-		}
-		// An unset best time reads as 0, which passes this check, so a first completion always
-		// earns the time star.
-		if( PlayerPrefs.GetFloat("BestTimeTaken_"+ScrollLevel.selectedLevel) <= GamePlayUIManager.instance.BEATTIME_PER_LEVEL[ScrollLevel.selectedLevel-1]){
-			star_3=true;
-			stars++;
-		}
-		/******End Evaluation******/
-
 		float delay = 0;
 		if(GamePlayUIManager.score > PlayerPrefs.GetInt("BestStuntScore_"+ScrollLevel.selectedLevel))
 		{
@@ -153,6 +132,24 @@ public class GameOver : MonoBehaviour
 			StartCoroutine(ShowRecord(3,delay));
 
 		}
+
+		/******Evaluate Stars******/
+		int stars =0;
+
+		// Stars come from the saved bests, which this run's records have just joined.
+		if(PlayerPrefs.GetInt("BestStuntScore_"+ScrollLevel.selectedLevel) >= GamePlayUIManager.instance.MIN_SCORE_PER_LEVEL[ScrollLevel.selectedLevel-1]){
+			star_1=true;
+			stars++;
+		}
+		if(PlayerPrefs.GetInt("BestCoinsCollected_"+ScrollLevel.selectedLevel) >= GamePlayUIManager.instance.COINS_PER_LEVEL[ScrollLevel.selectedLevel-1]-10){
+			star_2=true;
+			stars++;
+		}
+		if( PlayerPrefs.GetFloat("BestTimeTaken_"+ScrollLevel.selectedLevel) <= GamePlayUIManager.instance.BEATTIME_PER_LEVEL[ScrollLevel.selectedLevel-1]){
+			star_3=true;
+			stars++;
+		}
+		/******End Evaluation******/
 
 		// Saves the star count for the level, from 0 to 3.
 		PlayerPrefs.SetInt("level"+ScrollLevel.selectedLevel, stars);

@@ -366,6 +366,7 @@ public class GamePlayUIManager : MonoBehaviour
 			pauseMenu.gameObject.SetActive(false);
 			gameLooseMenu.gameObject.SetActive(false);
 
+			isGameStart = false;
 		}
 	}
 
@@ -409,6 +410,7 @@ public class GamePlayUIManager : MonoBehaviour
 			pauseMenu.gameObject.SetActive(false);
 			gameLooseMenu.gameObject.SetActive(false);
 
+			isGameStart = false;
 		}
 	}
 

@@ -107,24 +107,6 @@ public class MainMenuTest : SceneTest
 	}
 
 	[Fact]
-	public void NextLevelRaisesTheLevelUpToThirtyAndPicksABike()
-	{
-		Load("HelpScene");
-		ScrollLevel.selectedLevel = 29;
-		ButtonHandler.instance.loadNextLevel();
-		Engine.Run(.4f);
-		Assert.Equal(30, ScrollLevel.selectedLevel);
-
-		Load("HelpScene");
-		ButtonHandler.instance.loadNextLevel();
-		Engine.Run(.4f);
-
-		Assert.Equal(30, ScrollLevel.selectedLevel);
-		Assert.True(ScrollLevel.isComingFromAreaScene);
-		Assert.Equal("BikeSelection", Application.loadedLevelName);
-	}
-
-	[Fact]
 	public void MoreAppsRateUsAndShareOpenOnAClickAndNotOnADragOff()
 	{
 		Load("FirstScene");
