@@ -4,16 +4,6 @@ using Xunit;
 
 public class BikePickerTest : SceneTest
 {
-	static string Text(string name)
-	{
-		return Obj(name).GetComponent<Text>().text;
-	}
-
-	static bool Shown(string name)
-	{
-		return GameObject.Find(name) != null;
-	}
-
 	static void Browse(string arrow, int times)
 	{
 		for (int i = 0; i < times; i++)

@@ -4,16 +4,6 @@ using Xunit;
 
 public class EndOfLevelTest : SceneTest
 {
-	static bool Shown(string name)
-	{
-		return GameObject.Find(name) != null;
-	}
-
-	static string Text(string name)
-	{
-		return Obj(name).GetComponent<Text>().text;
-	}
-
 	/// <summary>Plays the level as a player coming from the picker and finishes with these results.</summary>
 	static void Finish(int level, int score, int coins, float time)
 	{

@@ -4,16 +4,6 @@ using Xunit;
 
 public class GameplayTest : SceneTest
 {
-	static bool Shown(string name)
-	{
-		return GameObject.Find(name) != null;
-	}
-
-	static string Text(string name)
-	{
-		return Obj(name).GetComponent<Text>().text;
-	}
-
 	[Fact]
 	public void FromThePickerTheLoadingBarFillsThenPlayStartsHalfASecondAfter()
 	{

@@ -60,7 +60,7 @@ public class LevelPickerTest : SceneTest
 
 		Engine.Click("Level2");
 		Engine.Run(.1f);
-		Assert.NotNull(GameObject.Find("LevelLocked"));
+		Assert.True(Shown("LevelLocked"));
 		Assert.Contains("[sound] alert", Said());
 		Assert.Equal(7, ScrollLevel.selectedLevel);
 
@@ -72,7 +72,7 @@ public class LevelPickerTest : SceneTest
 		Assert.Equal(0, StripX());
 
 		Engine.Click("Cancel");
-		Assert.Null(GameObject.Find("LevelLocked"));
+		Assert.False(Shown("LevelLocked"));
 		Assert.Equal("AreaScene", Application.loadedLevelName);
 	}
 
@@ -80,7 +80,7 @@ public class LevelPickerTest : SceneTest
 	public void ArrowsTurnAPageWithAClickAndHideAtTheEnds()
 	{
 		Load("AreaScene");
-		Assert.Null(GameObject.Find("Left"));
+		Assert.False(Shown("Left"));
 		Said();
 
 		Engine.Click("Right");
@@ -89,12 +89,12 @@ public class LevelPickerTest : SceneTest
 		Engine.Run(.3f);
 		Assert.Equal(-1024, StripX());
 		Assert.Contains("[sound] click", Said());
-		Assert.NotNull(GameObject.Find("Left"));
+		Assert.True(Shown("Left"));
 
 		Engine.Click("Right");
 		Engine.Run(.6f);
 		Assert.Equal(-2048, StripX());
-		Assert.Null(GameObject.Find("Right"));
+		Assert.False(Shown("Right"));
 
 		Engine.Click("Left");
 		Engine.Run(.6f);

@@ -16,27 +16,27 @@ public class MainMenuTest : SceneTest
 		Engine.Run(1.2f);
 
 		Engine.Click("Sound");
-		Assert.Null(GameObject.Find("Play"));
-		Assert.Null(GameObject.Find("Help"));
-		Assert.Null(GameObject.Find("Upgrade"));
+		Assert.False(Shown("Play"));
+		Assert.False(Shown("Help"));
+		Assert.False(Shown("Upgrade"));
 		Engine.Click("Toggle");
 		Engine.Step();
 		Assert.False(SoundSetting.isSoundOn);
-		Assert.Equal("OFF", Obj("SoundLabel").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("OFF", Text("SoundLabel"));
 		Assert.False(Music().isPlaying);
 
 		Said();
 		PlaySound.instance.playSwipeSound();
 		Engine.Click("Back");
 		Assert.DoesNotContain("[sound]", Said());
-		Assert.NotNull(GameObject.Find("Play"));
-		Assert.Null(GameObject.Find("SoundPanel"));
+		Assert.True(Shown("Play"));
+		Assert.False(Shown("SoundPanel"));
 
 		Engine.Click("Sound");
 		Engine.Click("Toggle");
 		Engine.Step();
 		Assert.True(SoundSetting.isSoundOn);
-		Assert.Equal("ON", Obj("SoundLabel").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("ON", Text("SoundLabel"));
 		Assert.True(Music().isPlaying);
 		Said();
 		Engine.Click("Back");
@@ -72,7 +72,7 @@ public class MainMenuTest : SceneTest
 
 		Engine.Click(button);
 		Assert.Contains("[sound] click", Said());
-		Assert.NotNull(GameObject.Find("Loading"));
+		Assert.True(Shown("Loading"));
 		Engine.Run(.2f);
 		Assert.Equal("FirstScene", Application.loadedLevelName);
 		Engine.Run(.15f);

@@ -53,6 +53,16 @@ public abstract class SceneTest : IDisposable
 		return go;
 	}
 
+	protected static bool Shown(string name)
+	{
+		return GameObject.Find(name) != null;
+	}
+
+	protected static string Text(string name)
+	{
+		return Obj(name).GetComponent<UnityEngine.UI.Text>().text;
+	}
+
 	/// <summary>What the game printed since the last call.</summary>
 	protected string Said()
 	{
