@@ -204,9 +204,10 @@ namespace UnityEngine
 					Disable(child.gameObject);
 		}
 
+		/// <summary>GameObjects only: the scripts destroy no single component.</summary>
 		internal static void Destroy(Object obj)
 		{
-			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
+			GameObject go = (GameObject)obj;
 			if (!doomed.Contains(go))
 				doomed.Add(go);
 		}
@@ -283,7 +284,7 @@ namespace UnityEngine
 					c.done = true;
 		}
 
-		/// <summary>The topmost active object under the pointer that a Button or EventTrigger listens on.</summary>
+		/// <summary>The topmost active object under the pointer that a Button or EventTrigger listens on; a disabled graphic takes no hits.</summary>
 		static GameObject Hit()
 		{
 			GameObject top = null;
@@ -291,7 +292,8 @@ namespace UnityEngine
 			{
 				RectTransform rt = go.transform as RectTransform;
 				bool listens = go.GetComponent<Button>() != null || go.GetComponent<EventTrigger>() != null;
-				if (rt == null || !listens)
+				Graphic graphic = go.GetComponent<Graphic>();
+				if (rt == null || !listens || graphic != null && !graphic.enabled)
 					continue;
 				float w = rt.sizeDelta.x * rt.localScale.x, h = rt.sizeDelta.y * rt.localScale.y;
 				if (new Rect(rt.position.x - w / 2, rt.position.y - h / 2, w, h).Contains(Input.mousePosition))

@@ -42,14 +42,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static int width { get; private set; } = 1024;
-		public static int height { get; private set; } = 768;
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			Screen.width = width;
-			Screen.height = height;
-		}
+		public static int width { get { return 1024; } }
+		public static int height { get { return 768; } }
 	}
 
 	public enum RuntimePlatform { LinuxPlayer }
@@ -118,18 +112,14 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		public readonly int width, height;
-
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 	}
 
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture };
+			return new Sprite();
 		}
 	}
 
