@@ -113,13 +113,19 @@ namespace UnityEngine
 		{
 			pendingLoad = -1;
 			pressed = null;
+			DropScene();
+			Input.touches = new Touch[0];
+			Input.down = Input.up = false;
+			Time.timeScale = 1f;
+		}
+
+		/// <summary>Destroys at once every object that DontDestroyOnLoad does not keep.</summary>
+		static void DropScene()
+		{
 			foreach (GameObject go in roots.ToArray())
 				if (!go.kept)
 					doomed.Add(go);
 			FlushDestroyed();
-			Input.touches = new Touch[0];
-			Input.down = Input.up = false;
-			Time.timeScale = 1f;
 		}
 
 		internal static void QueueLoad(int index, string name)
@@ -136,10 +142,7 @@ namespace UnityEngine
 			Application.loadedLevel = pendingLoad;
 			Application.loadedLevelName = scene;
 			pendingLoad = -1;
-			foreach (GameObject go in roots.ToArray())
-				if (!go.kept)
-					doomed.Add(go);
-			FlushDestroyed();
+			DropScene();
 			builders[scene]();
 			FlushDestroyed();
 		}
