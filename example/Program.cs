@@ -1,7 +1,8 @@
 // The example host: plays Unity's part. It registers a builder for every scene the scripts load,
 // loads FirstScene and reads the player's commands from standard input until it ends:
-// click NAME, hold NAME, release, wait SECONDS. After each it runs a few frames and prints the
-// text of every active Text.
+// click NAME, hold NAME, move X Y, release, wait SECONDS, touch NAME (the bike meets NAME, in
+// place of the physics) and tilt X (the device's tilt). After each it runs a few frames and prints
+// the text of every active Text.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -13,7 +14,7 @@ public static class Program
 	{
 		Scenes.Register();
 		Application.LoadLevel("FirstScene");
-		Engine.Run(0.1f);
+		Engine.Run(0.4f);
 		Show();
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -30,10 +31,13 @@ public static class Program
 				case "click": Engine.Click(arg); break;
 				case "hold": Engine.Press(arg); break;
 				case "release": Engine.Release(); break;
-				case "wait": Engine.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-				default: Console.WriteLine("commands: click NAME, hold NAME, release, wait SECONDS"); continue;
+				case "move": Move(arg); break;
+				case "wait": Engine.Run(Number(arg)); break;
+				case "touch": Touch(arg); break;
+				case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); break;
+				default: Console.WriteLine("commands: click NAME, hold NAME, move X Y, release, wait SECONDS, touch NAME, tilt X"); continue;
 				}
-				Engine.Run(0.1f);
+				Engine.Run(0.4f);
 			}
 			catch (Exception e) when (e is ArgumentException || e is FormatException)
 			{
@@ -41,6 +45,29 @@ public static class Program
 			}
 			Show();
 		}
+	}
+
+	static float Number(string s)
+	{
+		return float.Parse(s, CultureInfo.InvariantCulture);
+	}
+
+	/// <summary>The pointer moves to (X, Y) in screen pixels, still pressed when it was.</summary>
+	static void Move(string arg)
+	{
+		string[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (xy.Length != 2)
+			throw new FormatException("The input string '" + arg + "' was not in a correct format.");
+		Engine.Hold(new Vector3(Number(xy[0]), Number(xy[1]), 0));
+	}
+
+	/// <summary>The bike meets the named object, as the physics would report it.</summary>
+	static void Touch(string name)
+	{
+		BikeController[] bikes = UnityEngine.Object.FindObjectsOfType<BikeController>();
+		if (bikes.Length == 0)
+			throw new ArgumentException("no bike here: touch works in a level");
+		Engine.Touch(bikes[0].gameObject, name);
 	}
 
 	/// <summary>A caption's button shows that it is held by its scale.</summary>

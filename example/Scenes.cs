@@ -158,7 +158,7 @@ public static class Scenes
 		canvas.SetActive(true);
 	}
 
-	/// <summary>A level: the bike, camera and sounds, and the HUD, help screen, menus, doors and loading screen.</summary>
+	/// <summary>A level: the bike, the track, camera and sounds, and the HUD, help screen, menus, doors and loading screen.</summary>
 	static void Level(string name)
 	{
 		GameObject prefabs = new GameObject("Prefabs");
@@ -178,8 +178,14 @@ public static class Scenes
 			foreach (string part in new[] { "Body", "Ragdoll", "Rider" })
 				new GameObject(part).transform.SetParent(bike.transform);
 			controller.characterRagdoll = bike.transform.GetChild(1).gameObject;
+			controller.characterRagdoll.SetActive(false);
 			game.Bike[i] = bike;
 		}
+		Track("Ground", "Ground", world, 150, 0);
+		for (int i = 1; i <= 3; i++)
+			Track("Coin" + i, "Coin", world, 10 + 20 * i, 3);
+		Track("CheckPoint", "CheckPoint", world, 100, 2);
+		Track("Finish", "Finish", world, 300, 2);
 		GameObject camera = new GameObject("Camera");
 		camera.transform.SetParent(world.transform);
 		camera.AddComponent<BikePos>();
@@ -323,6 +329,15 @@ public static class Scenes
 		GameObject record = Ui(name, parent, x, -160, 200, 80, typeof(Image));
 		Label(name + "Label", record, "");
 		return record.GetComponent<Image>();
+	}
+
+	/// <summary>Something on the track that the bike can meet: tagged, with a collider.</summary>
+	static void Track(string name, string tag, GameObject world, float x, float y)
+	{
+		GameObject go = new GameObject(name, typeof(Collider2D));
+		go.tag = tag;
+		go.transform.SetParent(world.transform);
+		go.transform.position = new Vector3(x, y, 0);
 	}
 
 	static AudioSource Source(GameObject parent, string clip)

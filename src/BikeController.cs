@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// On each bike prefab: the steering and throttle state that the HUD sets. The bike's physics are
-/// the engine's.
+/// On each bike prefab: the steering and throttle state that the HUD sets, tilt steering, and what
+/// the bike meets on the track (coins, checkpoint, finish, the ground under the rider). The bike's
+/// physics are the engine's.
 /// </summary>
 public class BikeController : MonoBehaviour {
 
@@ -20,5 +21,42 @@ public class BikeController : MonoBehaviour {
 
 	void Awake () {
 		instance = this;
+		// GamePlayUIManager and GameManager have read the last crash by the time a new bike wakes.
+		crashed = false;
+	}
+
+	void Update () {
+		// In tilt mode the device's tilt steers.
+		if (!BikeSelection.accelButtons)
+			inputXValue = Mathf.Clamp (Input.acceleration.x, -1, 1);
+	}
+
+	void OnTriggerEnter2D (Collider2D other) {
+		if (!isControllable)
+			return;
+		switch (other.gameObject.tag) {
+		case "Coin":
+			GamePlayUIManager.coinsCollected++;
+			GamePlayUIManager.totalCoinscollected++;
+			SoundManger.instance.CoinSound ();
+			other.gameObject.SetActive (false);
+			break;
+		case "CheckPoint":
+			GameManager.newBikePos = other.transform.position;
+			SoundManger.instance.PlayCheckPointSound ();
+			break;
+		case "Finish":
+			isControllable = false;
+			SoundManger.instance.StarSound ();
+			GamePlayUIManager.instance.ShowGameWinALert ();
+			break;
+		case "Ground":
+			isControllable = false;
+			crashed = true;
+			characterRagdoll.SetActive (true);
+			SoundManger.instance.GameOverSound ();
+			GamePlayUIManager.instance.ShowGameLost ();
+			break;
+		}
 	}
 }

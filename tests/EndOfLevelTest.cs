@@ -13,36 +13,74 @@ public class EndOfLevelTest : SceneTest
 		GamePlayUIManager.score = score;
 		GamePlayUIManager.coinsCollected = GamePlayUIManager.totalCoinscollected = coins;
 		GamePlayUIManager.timeTaken = time;
-		GamePlayUIManager.instance.ShowGameWinALertWithStar(0);
+		Touch("Finish");
 		Engine.Run(3f);
 	}
 
 	[Fact]
-	public void LosingPaysTheCoinsOnceAndTheCheckpointBringsANewBikeBack()
+	public void ACoinCountsOnTheHudHidesAndIsPaidOnceAtTheFinishAfterWhichTouchesDoNothing()
+	{
+		PlayerPrefs.SetInt("totalCoins", 10);
+		Load("level2");
+		Engine.Step();
+		Said();
+
+		Touch("Coin1");
+		Engine.Step();
+		Assert.Equal("1/25", Text("Coins"));
+		Assert.False(Shown("Coin1"));
+		Assert.Contains("[sound] coin", Said());
+
+		Touch("Finish");
+		Touch("Finish");
+		Touch("Coin2");
+		Assert.Equal(11, PlayerPrefs.GetInt("totalCoins"));
+		Assert.Equal(1, GamePlayUIManager.coinsCollected);
+		Assert.True(Shown("WinMenu"));
+	}
+
+	[Fact]
+	public void ACrashPaysTheCoinsOnceAndCheckpointOrRestartBringTheBikeBackAtTheCheckpoint()
 	{
 		PlayerPrefs.SetInt("totalCoins", 100);
 		Load("level5");
 		Engine.Step();
 		GameObject ragdoll = BikeController.instance.characterRagdoll;
-		GamePlayUIManager.totalCoinscollected = 12;
+		Touch("Coin1");
+		Touch("CheckPoint");
+		Assert.False(ragdoll.activeSelf);
+		Said();
 
-		GamePlayUIManager.instance.ShowGameLost();
-		GamePlayUIManager.instance.ShowGameLost();
-		Assert.Equal(112, PlayerPrefs.GetInt("totalCoins"));
+		Touch("Ground");
+		Touch("Ground");
+		Touch("Coin2");
+		Assert.True(ragdoll.activeSelf);
+		Assert.Contains("[sound] crack", Said());
+		Assert.Equal(101, PlayerPrefs.GetInt("totalCoins"));
+		Assert.Equal(1, GamePlayUIManager.coinsCollected);
 		Assert.True(Shown("LoseMenu"));
 		Assert.False(Shown("HUD"));
 		Assert.False(GamePlayUIManager.isGameStart);
 
-		GameManager.newBikePos = new Vector3(70, 4, 0);
-		Said();
 		Engine.Click("Checkpoint");
-		Assert.False(ragdoll.activeSelf);
-		Assert.Equal(new Vector3(70, 4, 0), BikeController.instance.transform.position);
+		Assert.False(BikeController.instance.characterRagdoll.activeSelf);
+		Assert.Equal(new Vector3(100, 2, 0), BikeController.instance.transform.position);
 		Assert.True(Shown("HUD"));
 		Assert.False(Shown("LoseMenu"));
 		Assert.Contains("[sound] engine", Said());
 		Engine.Run(.8f);
 		Assert.True(GamePlayUIManager.isGameStart);
+
+		Touch("Ground");
+		Engine.Click("Restart");
+		Engine.Step();
+		Assert.Equal(new Vector3(100, 2, 0), BikeController.instance.transform.position);
+		Assert.Equal("1/40", Text("Coins"));
+		Assert.Equal(101, PlayerPrefs.GetInt("totalCoins"));
+
+		Load("level5");
+		Assert.Equal(new Vector3(10, 2, 0), BikeController.instance.transform.position);
+		Assert.Equal("0/40", Text("Coins"));
 	}
 
 	[Fact]
@@ -58,8 +96,8 @@ public class EndOfLevelTest : SceneTest
 		GamePlayUIManager.timeTaken = 75.5f;
 		Said();
 
-		GamePlayUIManager.instance.ShowGameWinALert();
-		GamePlayUIManager.instance.ShowGameWinALert();
+		Touch("Finish");
+		Assert.Contains("[sound] stars", Said());
 		Assert.Equal(65, PlayerPrefs.GetInt("totalCoins"));
 		Assert.Equal(0, PlayerPrefs.GetInt("level4"));
 		Assert.Equal(3, PlayerPrefs.GetInt("level3"));

@@ -67,7 +67,7 @@ public class GameplayTest : SceneTest
 	}
 
 	[Fact]
-	public void ThePickedBikeTakesThePlacedBikesPlaceOrTheCheckpointAndTheCameraFollowsIt()
+	public void ThePickedBikeTakesThePlacedBikesPlaceAndTheCameraFollowsIt()
 	{
 		BikeSelection.selectedItem = 2;
 		Load("level2");
@@ -79,11 +79,6 @@ public class GameplayTest : SceneTest
 		Assert.Same(bike.transform.GetChild(1).gameObject, BikeController.instance.characterRagdoll);
 		Assert.Same(bike.transform.GetChild(2), BikePos.instance.bike);
 		Assert.Equal(new Vector3(10, 2, 0), Obj("Camera").transform.position);
-
-		BikeController.crashed = true;
-		GameManager.newBikePos = new Vector3(40, 5, 0);
-		Load("level2");
-		Assert.Equal(new Vector3(40, 5, 0), BikeController.instance.transform.position);
 	}
 
 	[Fact]
@@ -117,15 +112,21 @@ public class GameplayTest : SceneTest
 	}
 
 	[Fact]
-	public void TiltModeHidesTheSteeringButtons()
+	public void TiltModeHidesTheSteeringButtonsAndTheDevicesTiltSteers()
 	{
 		Load("level2");
 		Assert.True(Shown("SteeringButtons"));
+		Input.acceleration = new Vector3(.5f, 0, 0);
+		Engine.Run(.2f);
+		Assert.Equal(0f, BikeController.instance.inputXValue);
 
 		PlayerPrefs.SetInt("Buttons", 1);
 		Load("level2");
 		Assert.False(Shown("SteeringButtons"));
 		Assert.True(Shown("Accelerate"));
+		Engine.Run(1f);
+		Assert.Equal(.5f, BikeController.instance.inputXValue);
+		Assert.Equal(Quaternion.Euler(0, 0, 5).z, Obj("Camera").transform.rotation.z, 2);
 	}
 
 	[Fact]

@@ -46,6 +46,12 @@ public abstract class SceneTest : IDisposable
 		Engine.Step();
 	}
 
+	/// <summary>The bike meets the named object, as the physics would report it.</summary>
+	protected static void Touch(string name)
+	{
+		Engine.Touch(BikeController.instance.gameObject, name);
+	}
+
 	protected static GameObject Obj(string name)
 	{
 		GameObject go = GameObject.Find(name);

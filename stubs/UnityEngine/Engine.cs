@@ -1,6 +1,7 @@
 // The host side of the Unity engine stand-in, which Unity has no name for: scene builders by name
 // (registration order is the build index), the frame loop with the scripts' lifecycle calls and
-// coroutines, the event system's clicks, and the pointer and touches that a player would give.
+// coroutines, the event system's clicks, the pointer and touches that a player would give, and
+// what the bike meets, in place of the physics.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -102,6 +103,15 @@ namespace UnityEngine
 			Release();
 		}
 
+		/// <summary>Plays the physics' part: the body meets the named active object, and the body's scripts get OnTriggerEnter2D with its collider.</summary>
+		public static void Touch(GameObject body, string objectName)
+		{
+			GameObject go = GameObject.Find(objectName);
+			if (go == null || go.GetComponent<Collider2D>() == null)
+				throw new ArgumentException("no active object named " + objectName + " with a collider");
+			body.SendMessage("OnTriggerEnter2D", go.GetComponent<Collider2D>());
+		}
+
 		/// <summary>The touches stay as set until set again.</summary>
 		public static void SetTouches(params Touch[] touches)
 		{
@@ -115,6 +125,7 @@ namespace UnityEngine
 			pressed = null;
 			DropScene();
 			Input.touches = new Touch[0];
+			Input.acceleration = Vector3.zero;
 			Input.down = Input.up = false;
 			Time.timeScale = 1f;
 		}

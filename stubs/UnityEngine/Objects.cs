@@ -58,6 +58,8 @@ namespace UnityEngine
 		internal bool kept;
 		internal bool destroyed;
 
+		public string tag { get; set; } = "Untagged";
+
 		public Transform transform { get; private set; }
 
 		public GameObject gameObject { get { return this; } }
@@ -180,6 +182,11 @@ namespace UnityEngine
 		public bool enabled = true;
 
 		public bool isActiveAndEnabled { get { return enabled && gameObject.activeInHierarchy; } }
+	}
+
+	/// <summary>Marks what the bike can meet; there is no physics, so it has no shape: the host says when the bike meets it.</summary>
+	public class Collider2D : Behaviour
+	{
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -38,6 +38,9 @@ namespace UnityEngine
 		public static int touchCount { get { return touches.Length; } }
 
 		public static Touch GetTouch(int index) { return touches[index]; }
+
+		/// <summary>The device's tilt, as the host sets it.</summary>
+		public static Vector3 acceleration { get; set; }
 	}
 
 	public static class Screen

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's value types (Vector2, Vector3, Quaternion, Rect, Color, Color32):
-// not Unity, only the members and operators that the game's scripts, the example and the tests use.
+// Stand-in for the Unity engine's value types (Vector2, Vector3, Quaternion, Rect, Color, Color32)
+// and Mathf: not Unity, only the members and operators that the game's scripts, the example and the tests use.
 using System;
 
 namespace UnityEngine
@@ -115,5 +115,10 @@ namespace UnityEngine
 		static byte Byte(float v) { return (byte)Math.Clamp(v, 0f, 255f); }
 
 		public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
+	}
+
+	public static class Mathf
+	{
+		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
 	}
 }
