@@ -107,9 +107,10 @@ namespace UnityEngine
 		public static void Touch(GameObject body, string objectName)
 		{
 			GameObject go = GameObject.Find(objectName);
-			if (go == null || go.GetComponent<Collider2D>() == null)
+			Collider2D collider = go == null ? null : go.GetComponent<Collider2D>();
+			if (collider == null)
 				throw new ArgumentException("no active object named " + objectName + " with a collider");
-			body.SendMessage("OnTriggerEnter2D", go.GetComponent<Collider2D>());
+			body.SendMessage("OnTriggerEnter2D", collider);
 		}
 
 		/// <summary>The touches stay as set until set again.</summary>
