@@ -1,7 +1,8 @@
 // The example host: plays Unity's part. It registers a builder for every scene the scripts load,
 // loads FirstScene and reads the player's commands from standard input until it ends:
 // click NAME, hold NAME, move X Y, release, wait SECONDS, touch NAME (the bike meets NAME, in
-// place of the physics) and tilt X (the device's tilt). After each it runs a few frames and prints
+// place of the physics), spin DEGREES (the bike turns, as the physics would) and tilt X (the
+// device's tilt). After each it runs a few frames and prints
 // the text of every active Text.
 using System;
 using System.Globalization;
@@ -33,9 +34,10 @@ public static class Program
 				case "release": Engine.Release(); break;
 				case "move": Move(arg); break;
 				case "wait": Engine.Run(Number(arg)); break;
-				case "touch": Touch(arg); break;
+				case "touch": Engine.Touch(Bike("touch"), arg); break;
+				case "spin": Engine.Spin(Bike("spin"), Number(arg)); break;
 				case "tilt": Input.acceleration = new Vector3(Number(arg), 0, 0); break;
-				default: Console.WriteLine("commands: click NAME, hold NAME, move X Y, release, wait SECONDS, touch NAME, tilt X"); continue;
+				default: Console.WriteLine("commands: click NAME, hold NAME, move X Y, release, wait SECONDS, touch NAME, spin DEGREES, tilt X"); continue;
 				}
 				Engine.Run(0.4f);
 			}
@@ -61,13 +63,13 @@ public static class Program
 		Engine.Hold(new Vector3(Number(xy[0]), Number(xy[1]), 0));
 	}
 
-	/// <summary>The bike meets the named object, as the physics would report it.</summary>
-	static void Touch(string name)
+	/// <summary>The bike that the physics' commands act on.</summary>
+	static GameObject Bike(string command)
 	{
 		BikeController[] bikes = UnityEngine.Object.FindObjectsOfType<BikeController>();
 		if (bikes.Length == 0)
-			throw new ArgumentException("no bike here: touch works in a level");
-		Engine.Touch(bikes[0].gameObject, name);
+			throw new ArgumentException("no bike here: " + command + " works in a level");
+		return bikes[0].gameObject;
 	}
 
 	/// <summary>A caption's button shows that it is held by its scale.</summary>

@@ -177,11 +177,49 @@ public class GameplayTest : SceneTest
 	}
 
 	[Fact]
+	public void AFullTurnInPlayIsAFlipThatScoresTowardTheStuntStarButNotAHalfTurnOrOneOutsidePlay()
+	{
+		ScrollLevel.isComingFromAreaScene = true;
+		Load("level1");
+		Engine.Run(3f);
+		Spin(360);
+		Assert.Equal(0, GamePlayUIManager.score);
+		Assert.False(Shown("FlipLabel"));
+
+		Engine.Click("HelpScreen");
+		Said();
+		Spin(360);
+		Engine.Step();
+		Assert.Equal("Back Flip", Text("FlipLabel"));
+		Assert.Equal("Stunt Score :500", Text("Score"));
+		Assert.Contains("[sound] stuntFlip", Said());
+		Spin(-355);
+		Spin(-365);
+		Engine.Step();
+		Assert.Equal("Front Flip", Text("FlipLabel"));
+		Assert.Equal("Stunt Score :1500", Text("Score"));
+		Said();
+		Spin(180);
+		Spin(-180);
+		Assert.Equal("Stunt Score :1500", Text("Score"));
+		Assert.DoesNotContain("stuntFlip", Said());
+
+		Touch("Finish");
+		Assert.Equal(1500, PlayerPrefs.GetInt("BestStuntScore_1"));
+		Assert.Equal(2, PlayerPrefs.GetInt("level1"));
+
+		Load("level2");
+		Touch("Ground");
+		Spin(360);
+		Assert.Equal(0, GamePlayUIManager.score);
+	}
+
+	[Fact]
 	public void FlipTextGrowsThenShrinksAwayAndHides()
 	{
 		Load("level2");
 
-		FlipText.instance.instantiateFlipText("Back Flip");
+		Spin(360);
 		Assert.Equal("Back Flip", Text("FlipLabel"));
 		Transform label = Obj("FlipLabel").transform;
 		float largest = 0;

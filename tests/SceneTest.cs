@@ -52,6 +52,12 @@ public abstract class SceneTest : IDisposable
 		Engine.Touch(BikeController.instance.gameObject, name);
 	}
 
+	/// <summary>The bike turns by that many degrees (negative: clockwise), as the physics would turn it.</summary>
+	protected static void Spin(float degrees)
+	{
+		Engine.Spin(BikeController.instance.gameObject, degrees);
+	}
+
 	protected static GameObject Obj(string name)
 	{
 		GameObject go = GameObject.Find(name);

@@ -1,7 +1,7 @@
 // The host side of the Unity engine stand-in, which Unity has no name for: scene builders by name
 // (registration order is the build index), the frame loop with the scripts' lifecycle calls and
 // coroutines, the event system's clicks, the pointer and touches that a player would give, and
-// what the bike meets, in place of the physics.
+// what the bike meets and how it turns, in place of the physics.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -111,6 +111,18 @@ namespace UnityEngine
 			if (collider == null)
 				throw new ArgumentException("no active object named " + objectName + " with a collider");
 			body.SendMessage("OnTriggerEnter2D", collider);
+		}
+
+		/// <summary>Plays the physics' part in a stunt: turns the body by that many degrees (negative: clockwise), 10 a frame.</summary>
+		public static void Spin(GameObject body, float degrees)
+		{
+			for (float left = degrees; Math.Abs(left) > 0; )
+			{
+				float turn = Math.Clamp(left, -10f, 10f);
+				body.transform.rotation = Quaternion.Euler(0, 0, body.transform.eulerAngles.z + turn);
+				left -= turn;
+				Step();
+			}
 		}
 
 		/// <summary>The touches stay as set until set again.</summary>

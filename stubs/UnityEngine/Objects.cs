@@ -230,6 +230,16 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Quaternion rotation { get; set; } = Quaternion.identity;
 
+		/// <summary>Only z, the angle of rotation about z from 0 to 360: nothing here turns about x or y.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				float z = (float)(2 * Math.Atan2(rotation.z, rotation.w) * 180 / Math.PI);
+				return new Vector3(0, 0, z < 0 ? z + 360 : z);
+			}
+		}
+
 		/// <summary>The parent's position plus localPosition: rotation and scale are not composed.</summary>
 		public Vector3 position
 		{

@@ -120,5 +120,12 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Clamp(float value, float min, float max) { return Math.Clamp(value, min, max); }
+
+		/// <summary>The shorter turn from current to target, in degrees: over -180, up to 180.</summary>
+		public static float DeltaAngle(float current, float target)
+		{
+			float d = (target - current) % 360;
+			return d > 180 ? d - 360 : d <= -180 ? d + 360 : d;
+		}
 	}
 }
