@@ -2,8 +2,7 @@
 // loads FirstScene and reads the player's commands from standard input until it ends:
 // click NAME, hold NAME, move X Y, release, wait SECONDS, touch NAME (the bike meets NAME, in
 // place of the physics), spin DEGREES (the bike turns, as the physics would) and tilt X (the
-// device's tilt). After each it runs a few frames and prints
-// the text of every active Text.
+// device's tilt). After each it runs a few frames and prints the text of every active Text.
 using System;
 using System.Globalization;
 using UnityEngine;
