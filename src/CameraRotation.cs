@@ -11,6 +11,6 @@ public class CameraRotation : MonoBehaviour {
 	void Update () {
 
 		// Eases the roll toward 10 degrees per unit of steering, e.g. 0.5 gives 5 degrees.
-		transform.rotation = Quaternion.Lerp (transform.rotation , Quaternion.Euler (transform.rotation.x , transform.rotation.y , BikeController.instance.inputXValue * 10) , Time.deltaTime * 5);
+		transform.rotation = Quaternion.Lerp (transform.rotation , Quaternion.Euler (transform.eulerAngles.x , transform.eulerAngles.y , BikeController.instance.inputXValue * 10) , Time.deltaTime * 5);
 	}
 }

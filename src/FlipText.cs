@@ -47,8 +47,9 @@ public class FlipText : MonoBehaviour {
 		iTween.ScaleTo(target.gameObject, iTween.Hash("scale", zoomScale, "time", dur, "easeType", iTween.EaseType.easeOutSine, "isLocal", true, "oncomplete", "disabledText", "oncompleteparams", target.gameObject, "oncompletetarget", gameObject));
 	}
 	void disabledText(GameObject target){
-		// Only the child is hidden. The copied prefab stays in the scene.
+		// The child is hidden and the copied prefab it sits in is destroyed.
 		target.gameObject.SetActive(false);
+		Destroy(target.transform.parent.gameObject);
 	}
 	// Update is called once per frame
 	void Update ()

@@ -90,7 +90,7 @@ public class GameOver : MonoBehaviour
 		int min = (int)beatTime/60;
 		float sec = beatTime %60;
 
-		if(min>10)
+		if(min>=10)
 		{
 			txt_BeatTime.text = "Beat Time \n"+min+":"+string.Format("{0:F3}", sec);
 		}
@@ -222,7 +222,7 @@ public class GameOver : MonoBehaviour
 				sec = GamePlayUIManager.timeTaken %60;
 				txt_BestStuntScore.text = "Current Stunt Score : "+GamePlayUIManager.score;
 				txt_BestCoinsCollected.text = "Current Coins : "+GamePlayUIManager.coinsCollected;
-				if(min>10)
+				if(min>=10)
 				{
 					txt_BestBeatTime.text = "Current Time : "+min+":"+string.Format("{0:F3}", sec);
 				}
@@ -235,9 +235,9 @@ public class GameOver : MonoBehaviour
 				sec = PlayerPrefs.GetFloat("BestTimeTaken_"+ScrollLevel.selectedLevel) %60;
 				txt_BestStuntScore.text = "Best Stunt Score : "+PlayerPrefs.GetInt("BestStuntScore_"+ScrollLevel.selectedLevel);
 				txt_BestCoinsCollected.text = "Best Coins : "+PlayerPrefs.GetInt("BestCoinsCollected_"+ScrollLevel.selectedLevel);
-				if(min>10)
+				if(min>=10)
 				{
-					txt_BestBeatTime.text = "Best Time : "+"0"+min+":"+string.Format("{0:F3}", sec);
+					txt_BestBeatTime.text = "Best Time : "+min+":"+string.Format("{0:F3}", sec);
 				}
 				else
 				{
@@ -336,9 +336,9 @@ public class GameOver : MonoBehaviour
 			newRecordTime.gameObject.SetActive(true);
 			newRecordTime.GetComponent<RectTransform>().localScale =new Vector3(0f,0f,0f);
 			
-			if(min>10)
+			if(min>=10)
 			{
-				newRecordTime.transform.GetChild(0).gameObject.GetComponent<Text>().text = "New Time Record\n"+ "0"+min +":"+string.Format("{0:F3}", sec);
+				newRecordTime.transform.GetChild(0).gameObject.GetComponent<Text>().text = "New Time Record\n"+ min +":"+string.Format("{0:F3}", sec);
 			}
 			else
 			{

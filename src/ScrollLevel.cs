@@ -141,8 +141,11 @@ public class ScrollLevel : MonoBehaviour {
 					if(isPressed && isSetScrollable){
 						isSetArranged = false;
 						
+						speed = touch.deltaPosition.x;			
+						if(rectTransform.localPosition.x > X_MAX_VAL || rectTransform.localPosition.x < X_MIN_VAL){
+							speed = speed / 5;
+						}
 					}
-					speed = touch.deltaPosition.x;			
 				}
 				if(touch.phase == TouchPhase.Stationary){
 					currentPos = touch.position;

@@ -85,13 +85,15 @@ public class GameplayTest : SceneTest
 	public void SteeringRampsWhileHeldAndReturnsThrottleAndBrakeFollowTheButtonsAndTheCameraRolls()
 	{
 		Load("level2");
+		Obj("Camera").transform.rotation = Quaternion.Euler(20, 0, 0);
 		Engine.Press("Right");
 		Assert.Equal(.135f, BikeController.instance.inputXValue, 3);
 		Assert.True(BikeController.instance.right);
 		Engine.Run(1f);
 		Assert.Equal(1f, BikeController.instance.inputXValue);
-		Quaternion roll = Quaternion.Euler(0, 0, 10);
+		Quaternion roll = Quaternion.Euler(20, 0, 10);
 		Assert.Equal(roll.z, Obj("Camera").transform.rotation.z, 2);
+		Assert.Equal(20f, Obj("Camera").transform.eulerAngles.x, 2);
 		Engine.Release();
 		Engine.Run(.3f);
 		Assert.Equal(0f, BikeController.instance.inputXValue);

@@ -118,7 +118,7 @@ public class LevelPickerTest : SceneTest
 	}
 
 	[Fact]
-	public void TouchDragFollowsTheFingerAndSnapsBackWhenShort()
+	public void TouchDragFollowsTheFingerSlowsPastTheEndAndSnapsBackWhenShortAndAFingerFromOutsideMovesNothing()
 	{
 		Load("AreaScene");
 		ScrollLevel.instance.mobile = true;
@@ -133,6 +133,24 @@ public class LevelPickerTest : SceneTest
 		Engine.SetTouches();
 		Engine.Run(.5f);
 
+		Assert.Equal(0, StripX());
+
+		Engine.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(512, 384) });
+		Engine.Step();
+		Engine.SetTouches(new Touch { phase = TouchPhase.Moved, position = new Vector2(612, 384), deltaPosition = new Vector2(100, 0) });
+		Engine.Step();
+		Engine.Step();
+		Assert.Equal(120, StripX());
+		Engine.SetTouches();
+		Engine.Run(.5f);
+		Assert.Equal(0, StripX());
+
+		Engine.SetTouches(new Touch { phase = TouchPhase.Began, position = new Vector2(50, 384) });
+		Engine.Step();
+		Engine.SetTouches(new Touch { phase = TouchPhase.Moved, position = new Vector2(50, 184), deltaPosition = new Vector2(-200, 0) });
+		Engine.Step();
+		Engine.SetTouches();
+		Engine.Run(.5f);
 		Assert.Equal(0, StripX());
 	}
 }

@@ -230,14 +230,22 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Quaternion rotation { get; set; } = Quaternion.identity;
 
-		/// <summary>Only z, the angle of rotation about z from 0 to 360: nothing here turns about x or y.</summary>
+		/// <summary>The angles that Quaternion.Euler takes to give rotation, each from 0 to 360.</summary>
 		public Vector3 eulerAngles
 		{
 			get
 			{
-				float z = (float)(2 * Math.Atan2(rotation.z, rotation.w) * 180 / Math.PI);
-				return new Vector3(0, 0, z < 0 ? z + 360 : z);
+				Quaternion q = rotation;
+				return new Vector3(Degrees(Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1))),
+					Degrees(Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y))),
+					Degrees(Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z))));
 			}
+		}
+
+		static float Degrees(double radians)
+		{
+			float degrees = (float)(radians * 180 / Math.PI);
+			return degrees < 0 ? degrees + 360 : degrees;
 		}
 
 		/// <summary>The parent's position plus localPosition: rotation and scale are not composed.</summary>
