@@ -92,6 +92,6 @@ public static class Program
 				Console.WriteLine("  " + t.name + ": " + t.text.Replace("\n", " / ") + Scale(t.transform.parent));
 		GameObject camera = GameObject.Find("Camera");
 		if (camera != null)
-			Console.WriteLine("  (camera roll " + (2 * Math.Asin(camera.transform.rotation.z) * 180 / Math.PI).ToString("0", CultureInfo.InvariantCulture) + " degrees)");
+			Console.WriteLine("  (camera roll " + Mathf.DeltaAngle(0, camera.transform.eulerAngles.z).ToString("0", CultureInfo.InvariantCulture) + " degrees)");
 	}
 }
