@@ -56,7 +56,7 @@ public class AkButtonListener : MonoBehaviour {
 	void Start () {
 		// The image component is needed for every texture swap; the swaps only run when a held or
 		// up texture is set, so a button without a RawImage works only if neither texture is set.
-		imageComponent=(RawImage) transform.GetComponent(typeof(RawImage));
+		imageComponent=transform.GetComponent<RawImage>();
 
 		if(imageComponent!=null && (imageComponent.texture != null	))
 		{
@@ -97,11 +97,9 @@ public class AkButtonListener : MonoBehaviour {
 		
 		// The rect is centred on the current position in screen pixels, which assumes a centred
 		// pivot and a screen-space canvas.
-		Rect tempRect=new Rect(rectTransform.position.x-(ActualWidth/2),rectTransform.position.y-(ActualHeight/2),ActualWidth,ActualHeight);
-		Vector2 tempVector=new Vector2(0.0f,0.0f);
+		Rect buttonRect=new Rect(rectTransform.position.x-(ActualWidth/2),rectTransform.position.y-(ActualHeight/2),ActualWidth,ActualHeight);
+		Vector2 pointerPosition=Input.mousePosition;
 		isRecting=0;
-		
-		tempVector=Input.mousePosition;
 		
 		/////// Check if it was already selected
 		if(isSelected==1)
@@ -113,7 +111,7 @@ public class AkButtonListener : MonoBehaviour {
 		{
 			mouseStatus=1;
 			
-			if(tempRect.Contains(new Vector2(tempVector.x,tempVector.y)))
+			if(buttonRect.Contains(pointerPosition))
 			{
 				isRecting=1;
 				isSomeoneSelected=1;		
@@ -134,9 +132,6 @@ public class AkButtonListener : MonoBehaviour {
 		///// On Mouse Button Up..  check if the selection has been made.
 		if(Input.GetMouseButtonUp(0))
 		{
-			// Unused here; the scale-back tween lives in the subclass's OnButtonUp.
-			float tempTime =.08f;
-
 			isButtonPressed=0;
 			mouseStatus=0;
 			
@@ -152,7 +147,7 @@ public class AkButtonListener : MonoBehaviour {
 			
 			// A click fires on release over the button even if the press began elsewhere, since
 			// this test does not check where the press started.
-			if(tempRect.Contains(new Vector2(tempVector.x,tempVector.y)))
+			if(buttonRect.Contains(pointerPosition))
 			{	
 				isSelected=0;
 				isRecting=0;
@@ -170,7 +165,7 @@ public class AkButtonListener : MonoBehaviour {
 		///// Allows user to drag away from the button and still have it  trigger.
 		if(mouseStatus==1 && isSomeoneSelected==1)
 		{
-			if(tempRect.Contains(new Vector2(tempVector.x,tempVector.y)))
+			if(buttonRect.Contains(pointerPosition))
 			{
 				if(isRecting==0)
 				{
@@ -183,7 +178,7 @@ public class AkButtonListener : MonoBehaviour {
 			}
 			
 			
-			if(!tempRect.Contains(new Vector2(tempVector.x,tempVector.y)))
+			if(!buttonRect.Contains(pointerPosition))
 			{
 				if(isRecting==1)
 					isRecting=0;
@@ -216,12 +211,6 @@ public class AkButtonListener : MonoBehaviour {
 		else if(isSelected==1)
 		{			
 			isSelected=0;
-			
-			if(scaleOnHold)
-			{
-				float tempTime=.08f;
-				
-			}
 			
 			OnButtonExit();
 			
