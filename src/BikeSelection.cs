@@ -25,7 +25,7 @@ public class BikeSelection : MonoBehaviour
 	private float rightXPos; 
 	public static int selectedItem;
 	public static BikeSelection instance=null;
-	int[] bikePrize;
+	int[] bikePrice;
 	Transform alertChild;
 
 	public Transform touchTiltButton;
@@ -47,11 +47,11 @@ public class BikeSelection : MonoBehaviour
 		BIKE_UNLOCK_WITHCOINS=3;
 		notEnoughCoinsAlert.gameObject.SetActive(false);
 		alertChild=notEnoughCoinsAlert.transform.GetChild(0);
-		bikePrize=new int[3];
-		// bikePrize[i-1] is the coin cost of vehicle index i, for example index 2 costs 1200.
-		bikePrize[0]=600;
-		bikePrize[1]=1200;
-		bikePrize[2]=1800;
+		bikePrice=new int[BIKE_UNLOCK_WITHCOINS];
+		// bikePrice[i-1] is the coin cost of vehicle index i, for example index 2 costs 1200.
+		bikePrice[0]=600;
+		bikePrice[1]=1200;
+		bikePrice[2]=1800;
 		leftXPos=-15f;
 		rightXPos=15f;
 		actualPosition =bikeModels[0].localPosition;
@@ -86,8 +86,8 @@ public class BikeSelection : MonoBehaviour
 				else
 				{
 					// The choice between buying with coins and the store purchase must use the
-					// same limit of 3 as onSelectedBike.
-					if(selectedItem<=3)
+					// same limit, BIKE_UNLOCK_WITHCOINS, as onSelectedBike.
+					if(selectedItem<=BIKE_UNLOCK_WITHCOINS)
 					{
 							selectBike.gameObject.SetActive(false);
 							buyBikeWithCoins.gameObject.SetActive(true);
@@ -111,10 +111,10 @@ public class BikeSelection : MonoBehaviour
 
 	void Update()
 	{
-		if(selectedItem>0 && selectedItem<=3)
+		if(selectedItem>0 && selectedItem<=BIKE_UNLOCK_WITHCOINS)
 		{
-			// selectedItem 1 to 3 maps to bikePrize[0..2]; index 0 is free so no price label.
-			buyBikeWithCoins.GetChild(0).GetComponent<Text>().text ="Buy "+bikePrize[selectedItem-1]+"";
+			// selectedItem 1 to 3 maps to bikePrice[0..2]; index 0 is free so no price label.
+			buyBikeWithCoins.GetChild(0).GetComponent<Text>().text ="Buy "+bikePrice[selectedItem-1]+"";
 		}
 
 		if (count <= 0 && leftButton.gameObject.activeSelf) 
@@ -156,12 +156,12 @@ public class BikeSelection : MonoBehaviour
 			selectedItem=count;
 
 		}
-		else if(count<=3)
+		else if(count<=BIKE_UNLOCK_WITHCOINS)
 		{
 			switch(count)
 			{
 			case 1:
-				if(PlayerPrefs.GetInt("totalCoins")>=bikePrize[0])
+				if(PlayerPrefs.GetInt("totalCoins")>=bikePrice[0])
 				{
 					alertChild.transform.GetChild(0).GetComponent<Text>().text="Unlocked";
 					alertChild.transform.GetChild(1).GetComponent<Text>().text="Now Choose your Ride";
@@ -172,7 +172,7 @@ public class BikeSelection : MonoBehaviour
 					print("buy bike 1 With cash...");
 					// The coin count is read again and saved minus the price; at least the price
 					// was present when checked, so the total stays at or above zero.
-					PlayerPrefs.SetInt("totalCoins",(PlayerPrefs.GetInt("totalCoins")-bikePrize[0]));
+					PlayerPrefs.SetInt("totalCoins",(PlayerPrefs.GetInt("totalCoins")-bikePrice[0]));
 					txt_totalCoins.text=""+PlayerPrefs.GetInt("totalCoins");
 				}
 				else
@@ -184,7 +184,7 @@ public class BikeSelection : MonoBehaviour
 				break;
 
 			case 2:
-				if(PlayerPrefs.GetInt("totalCoins")>=bikePrize[1])
+				if(PlayerPrefs.GetInt("totalCoins")>=bikePrice[1])
 				{
 					alertChild.transform.GetChild(0).GetComponent<Text>().text="Unlocked";
 					alertChild.transform.GetChild(1).GetComponent<Text>().text="Now Choose your Ride";
@@ -193,7 +193,7 @@ public class BikeSelection : MonoBehaviour
 					selectBike.gameObject.SetActive(true);
 					buyBikeWithCoins.gameObject.SetActive(false);
 					print("buy bike 2 With cash...");
-					PlayerPrefs.SetInt("totalCoins",(PlayerPrefs.GetInt("totalCoins")-bikePrize[1]));
+					PlayerPrefs.SetInt("totalCoins",(PlayerPrefs.GetInt("totalCoins")-bikePrice[1]));
 					txt_totalCoins.text=""+PlayerPrefs.GetInt("totalCoins");
 				}
 				else
@@ -205,7 +205,7 @@ public class BikeSelection : MonoBehaviour
 				break;
 
 			case 3:
-				if(PlayerPrefs.GetInt("totalCoins")>=bikePrize[2])
+				if(PlayerPrefs.GetInt("totalCoins")>=bikePrice[2])
 				{
 					alertChild.transform.GetChild(0).GetComponent<Text>().text="Unlocked";
 					alertChild.transform.GetChild(1).GetComponent<Text>().text="Now Choose your Ride";
@@ -214,7 +214,7 @@ public class BikeSelection : MonoBehaviour
 					selectBike.gameObject.SetActive(true);
 					buyBikeWithCoins.gameObject.SetActive(false);
 					print("buy bike 3 With cash...");
-					PlayerPrefs.SetInt("totalCoins",(PlayerPrefs.GetInt("totalCoins")-bikePrize[2]));
+					PlayerPrefs.SetInt("totalCoins",(PlayerPrefs.GetInt("totalCoins")-bikePrice[2]));
 					txt_totalCoins.text=""+PlayerPrefs.GetInt("totalCoins");
 				}
 				else
@@ -229,8 +229,8 @@ public class BikeSelection : MonoBehaviour
 		else
 		{
 			// Indices above 3 map to purchase request 1, 2 and so on (index 4 sends 1).
-			print ("buy bike "+(count-3)+"With inapp...");
-			JCBridge.inAppRequest=(count-3);
+			print ("buy bike "+(count-BIKE_UNLOCK_WITHCOINS)+"With inapp...");
+			JCBridge.inAppRequest=(count-BIKE_UNLOCK_WITHCOINS);
 		}
 	}
 
@@ -261,7 +261,7 @@ public class BikeSelection : MonoBehaviour
 				}
 				else
 				{
-						if(selectedItem<=3)
+						if(selectedItem<=BIKE_UNLOCK_WITHCOINS)
 						{
 							selectBike.gameObject.SetActive(false);
 							buyBike.gameObject.SetActive(false);
@@ -304,7 +304,7 @@ public class BikeSelection : MonoBehaviour
 				}
 				else
 				{
-					if(selectedItem<=3)
+					if(selectedItem<=BIKE_UNLOCK_WITHCOINS)
 					{
 						selectBike.gameObject.SetActive(false);
 						buyBike.gameObject.SetActive(false);
