@@ -20,7 +20,7 @@ public class PlaySound : MonoBehaviour
 
     public AudioClip scoreSound;
 
-    static bool isCreatedd = false;
+    static bool isCreated = false;
 
     public static PlaySound instance;
 
@@ -30,7 +30,7 @@ public class PlaySound : MonoBehaviour
 
     AudioSource audio;
 
-    AudioSource backgroungMusic;
+    AudioSource backgroundMusic;
 
     AudioSource stuntAudio;
 
@@ -40,14 +40,14 @@ public class PlaySound : MonoBehaviour
         // target to menu, even though that copy is destroyed.
         targetMusicFlag = "menu";
         // Only the first instance survives, and instance always refers to it.
-        if (isCreatedd)
+        if (isCreated)
         {
             Destroy(this.gameObject);
             return;
         }
 
         DontDestroyOnLoad(this.gameObject);
-        isCreatedd = true;
+        isCreated = true;
         instance = this;
     }
 
@@ -62,13 +62,13 @@ public class PlaySound : MonoBehaviour
         this.transform.gameObject.AddComponent<AudioSource>();
         stuntAudio = GetComponent<AudioSource>();
 
-        backgroungMusic = gameObject.AddComponent<AudioSource>();
-        backgroungMusic.loop = true;
-        backgroungMusic.playOnAwake = true;
-        backgroungMusic.clip = bgMusic;
-        backgroungMusic.volume = 1f;
-        backgroungMusic.pitch = 1f;
-        backgroungMusic.rolloffMode = AudioRolloffMode.Linear;
+        backgroundMusic = gameObject.AddComponent<AudioSource>();
+        backgroundMusic.loop = true;
+        backgroundMusic.playOnAwake = true;
+        backgroundMusic.clip = bgMusic;
+        backgroundMusic.volume = 1f;
+        backgroundMusic.pitch = 1f;
+        backgroundMusic.rolloffMode = AudioRolloffMode.Linear;
     }
 
     void Update()
@@ -79,8 +79,8 @@ public class PlaySound : MonoBehaviour
             // except none.
             if (targetMusicFlag != "none")
             {
-                if (!backgroungMusic.isPlaying)
-                    backgroungMusic.Play();
+                if (!backgroundMusic.isPlaying)
+                    backgroundMusic.Play();
             }
             // currentMusicFlag starts null, so the first frame counts as a change. Values other
             // than menu or none are only recorded.
@@ -88,11 +88,11 @@ public class PlaySound : MonoBehaviour
             {
                 if(targetMusicFlag == "menu")
                 {
-                    backgroungMusic.Play();
+                    backgroundMusic.Play();
                 }
                 else if (targetMusicFlag == "none")
                 {
-                    backgroungMusic.Stop();
+                    backgroundMusic.Stop();
                 }
                 currentMusicFlag = targetMusicFlag;
             }
@@ -101,8 +101,8 @@ public class PlaySound : MonoBehaviour
         {
             // Flags are left untouched here, so turning sound back on resumes the music through
             // the isPlaying check above.
-            if (backgroungMusic.isPlaying)
-                backgroungMusic.Stop();
+            if (backgroundMusic.isPlaying)
+                backgroundMusic.Stop();
         }
     }
 
