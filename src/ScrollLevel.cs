@@ -90,10 +90,6 @@ public class ScrollLevel : MonoBehaviour {
 
 		isSetArranged = true;
 
-		float camx = rectTransform.sizeDelta.x *  rectTransform.localScale.x;
-		float camy = rectTransform.sizeDelta.y * rectTransform.localScale.y;
-		
-		
 		setsRect = new Rect(Screen.width /2 - LEVELSETSIZE.x / 2,Screen.height/2 - LEVELSETSIZE.y/2,LEVELSETSIZE.x,LEVELSETSIZE.y);
 
 		leftButton.gameObject.SetActive(false);
@@ -177,11 +173,11 @@ public class ScrollLevel : MonoBehaviour {
 				isPressed = false;			
 				
 				if(lastPos <= 0.5){
-					arrageLevelSet( valOfLevelsSet[0]);				
+					arrangeLevelSet( valOfLevelsSet[0]);				
 				}else if(lastPos > 0.5 && lastPos < 1.5){
-					arrageLevelSet( valOfLevelsSet[1]);				
+					arrangeLevelSet( valOfLevelsSet[1]);				
 				}else{
-					arrageLevelSet( valOfLevelsSet[2]);
+					arrangeLevelSet( valOfLevelsSet[2]);
 				}			
 				
 			}
@@ -207,15 +203,15 @@ public class ScrollLevel : MonoBehaviour {
 					float lastPos = -1 *rectTransform.localPosition.x /1024;
 					
 					if(lastPos <= 0.5){
-						arrageLevelSet(valOfLevelsSet[0]);
+						arrangeLevelSet(valOfLevelsSet[0]);
 						
 					}
 					if(lastPos > 0.5 && lastPos < 1.5){
-						arrageLevelSet(valOfLevelsSet[1]);
+						arrangeLevelSet(valOfLevelsSet[1]);
 						
 					}
 					if(lastPos >= 1.5){
-						arrageLevelSet(valOfLevelsSet[2]);
+						arrangeLevelSet(valOfLevelsSet[2]);
 						
 					}
 					print(lastPos);
@@ -256,7 +252,7 @@ public class ScrollLevel : MonoBehaviour {
 	/// Glides at 1500 units per second, so 600 units takes 0.4 s. The local speed hides the field,
 	/// so the drag speed is untouched. Snapping is skipped while an arrow move runs.
 	/// </summary>
-	void arrageLevelSet(int targetPos){
+	void arrangeLevelSet(int targetPos){
 		
 		if(!isButtonPressed){
 			float speed = 1500;		
@@ -309,7 +305,7 @@ public class ScrollLevel : MonoBehaviour {
 			                                                     "isLocal",true,
 			                                                     "time",timeToCover,
 			                                                     "easeType",iTween.EaseType.linear));
-			StartCoroutine(allowButonPressedAfterDelay(timeToCover));
+			StartCoroutine(allowButtonPressedAfterDelay(timeToCover));
 			if(PlaySound.instance != null ){
 				PlaySound.instance.playButtonSound();
 			}
@@ -320,7 +316,7 @@ public class ScrollLevel : MonoBehaviour {
 	/// Arrows stay hidden until 0.1 s after the move ends, so handleTouchButtons cannot show them
 	/// mid-move.
 	/// </summary>
-	IEnumerator allowButonPressedAfterDelay(float dur){
+	IEnumerator allowButtonPressedAfterDelay(float dur){
 		
 		yield return new WaitForSeconds(dur  + 0.1f);
 		
@@ -343,7 +339,7 @@ public class ScrollLevel : MonoBehaviour {
 			                                                     "time",timeToCover,
 			                                                     "easeType",iTween.EaseType.linear));
 			
-			StartCoroutine(allowButonPressedAfterDelay(timeToCover));
+			StartCoroutine(allowButtonPressedAfterDelay(timeToCover));
 			if(PlaySound.instance != null ){
 				PlaySound.instance.playButtonSound();
 			}
