@@ -201,8 +201,6 @@ public class GameOver : MonoBehaviour
 				iTween.ScaleTo(filledStarsArray[2].gameObject, iTween.Hash( "scale", new Vector3(1f, 1f, 1f), "time", dur, "easeType", iTween.EaseType.easeOutSine, "isLocal", true));
 				yield return new WaitForSeconds(dur + 0.001f);
 			}
-
-			int prevStars = PlayerPrefs.GetInt("level"+ScrollLevel.selectedLevel);
 		}
 
 		int count =0;
@@ -250,13 +248,12 @@ public class GameOver : MonoBehaviour
 
 	IEnumerator FadeIn(Image img)
 	{
-		float duration=2f;
-		float speed = 0;
+		float alpha = 0;
 		// Adds 1/6 of full alpha each 0.1 s, so the image is opaque after about 0.6 s.
 		while(img.color.a <1f)
 		{
-			speed +=(0.16666666666f);
-			Color newColor = new Color(img.color.r,img.color.g,img.color.b,speed);
+			alpha +=(0.16666666666f);
+			Color newColor = new Color(img.color.r,img.color.g,img.color.b,alpha);
 			img.color = newColor;
 			yield return new WaitForSeconds(0.1f);
 		}
