@@ -62,7 +62,7 @@ public class GamePlayUIManager : MonoBehaviour
 	/// Steering state from the on-screen buttons: 1 right, -1 left, 0 neither, read every frame by
 	/// Update.
 	/// </summary>
-	int accelFlag=0;
+	int steerFlag=0;
 
 	public Transform buttons;
 
@@ -210,7 +210,7 @@ public class GamePlayUIManager : MonoBehaviour
 			// A held button ramps steering by 0.135 per 60 fps frame, scaled by deltaTime, so full
 			// lock from centre takes about 7.4 frames (about 0.12 s), clamped to the range -1 to
 			// 1.
-			if (accelFlag == 1) {
+			if (steerFlag == 1) {
 				BikeController.instance.right = true;
 				BikeController.instance.left = false;
 				BikeController.instance.leftORright = true;
@@ -220,7 +220,7 @@ public class GamePlayUIManager : MonoBehaviour
 						BikeController.instance.inputXValue = 1;
 					}
 				}
-			} else if (accelFlag == -1) {
+			} else if (steerFlag == -1) {
 				BikeController.instance.right = false;
 				BikeController.instance.left = true;
 				BikeController.instance.leftORright = true;
@@ -522,10 +522,10 @@ public class GamePlayUIManager : MonoBehaviour
 		// Releasing either button sets the flag to 0 even if the other button is still held.
 		if(status){
 
-			accelFlag=1;
+			steerFlag=1;
 		}else{
 
-			accelFlag=0;
+			steerFlag=0;
 		}
 		MonoBehaviour.print ("right");
 	}
@@ -535,10 +535,10 @@ public class GamePlayUIManager : MonoBehaviour
 		
 		if(status){
 
-			accelFlag=-1;
+			steerFlag=-1;
 		}else{
 
-			accelFlag =0;
+			steerFlag =0;
 		}
 		MonoBehaviour.print ("Left");
 	}
