@@ -41,14 +41,14 @@ public class LoadingBar : MonoBehaviour
         yield return new WaitForSeconds(.5f);
         float dist = transform.parent.GetComponent<RectTransform>().sizeDelta.x;
         float spdPerFrame = 5;
-        float timee = 0.15f;
+        float fillTime = 0.15f;
         // Grows 5 units per step until it spans the parent's width. With a width of 500 that is
         // 100 steps of 0.0015 s each, though every step still takes at least one frame.
         while (rectTransform.sizeDelta.x < dist)
         {
             rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x + spdPerFrame,rectTransform.sizeDelta.y);
 
-            yield return new WaitForSeconds(timee/ (dist / spdPerFrame));
+            yield return new WaitForSeconds(fillTime/ (dist / spdPerFrame));
         }
     }
 
@@ -56,13 +56,13 @@ public class LoadingBar : MonoBehaviour
     {
 		yield return new WaitForSeconds(.5f);
         int count = 0;
-        float timee = 0.15f;
+        float fillTime = 0.15f;
         int MAX_VALUE = 100;
 
 		while (count < MAX_VALUE)
 		{
         count++;
-			yield return new WaitForSeconds(timee / (MAX_VALUE));
+			yield return new WaitForSeconds(fillTime / (MAX_VALUE));
 			durationText.text = "" + count + "%";
         }
         float dur = 0.5f;
