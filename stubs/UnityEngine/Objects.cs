@@ -130,14 +130,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-				if (type.IsInstanceOfType(c))
-					return c;
-			return null;
-		}
-
 		/// <summary>Calls the named method, public or not, with no parameter or with value, on every script of the object.</summary>
 		public void SendMessage(string methodName, object value = null)
 		{
@@ -173,8 +165,6 @@ namespace UnityEngine
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 	}
 
 	public class Behaviour : Component
